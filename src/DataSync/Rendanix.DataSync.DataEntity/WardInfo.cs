@@ -1,0 +1,175 @@
+using Rendanix.DataSync.Abstraction;
+using Rendanix.Model;
+using Newtonsoft.Json;
+using SqlSugar;
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+namespace Rendanix.DataSync.DataEntity
+{
+    [SugarTable("WardInfo", "病房信息表（数据来源：外部同步）表")] // SQL表名称注解
+    [System.ComponentModel.DataAnnotations.Schema.Table("WardInfo")] // SQL表名称注解，只会自动读取ToString()，不推荐使用
+    [Serializable, Description("病房信息数据模型实体类")]
+    [SysTable, DisplayName("病房信息数据模型实体类")]
+    [SugarIndex("index_{table}_out", nameof(ProviderName), OrderByType.Asc, nameof(OutId), OrderByType.Asc, true)]
+    [SugarIndex("index_{table}_syncStatus", nameof(SyncStatus), OrderByType.Asc, nameof(BusinessId), OrderByType.Asc, nameof(LatestTime), OrderByType.Asc, false)]
+    public class WardInfo : IDataEntity
+    {
+        /// <summary>
+        /// 主键Id
+        /// </summary>
+        [Key, Required, Display(Name = "主键Id"), DisplayName("主键Id")]
+        [SugarColumn(ColumnDescription = "主键Id", IsPrimaryKey = true)]
+        [OrderIgnore]
+        public virtual long Id { get; set; }
+
+        /// <summary>
+        /// 租户Id
+        /// </summary>
+        [Display(Name = "租户Id"), DisplayName("租户Id")]
+        [SugarColumn(ColumnDescription = "租户Id", DefaultValue = "0", IsOnlyIgnoreUpdate = true)]
+        [ForeignKey("Tenant", "Id", Update = ForeignKeyRule.NoAction, Delete = ForeignKeyRule.NoAction, IsCheck = false, IsReplication = false)]
+        [OrderIgnore]
+        public virtual long TenantId { get; set; }
+
+        /// <summary>
+        /// 机构数据唯一标识
+        /// </summary>
+        [Display(Name = "机构数据唯一标识"), DisplayName("机构数据唯一标识")]
+        [SugarColumn(ColumnDescription = "机构数据唯一标识", DefaultValue = "0")]
+        [ForeignKey("Organization", "Id", Update = ForeignKeyRule.NoAction, Delete = ForeignKeyRule.NoAction, IsCheck = false, IsReplication = false)]
+        public virtual long OrgId { get; set; }
+
+        /// <summary>
+        /// 房间名称
+        /// </summary>
+        [Display(Name = "房间名称"), DisplayName("房间名称")]
+        [SugarColumn(ColumnDescription = "房间名称", DefaultValue = "", Length = 64)]
+        [MaxLength(64)]
+        public virtual string WardName { get; set; }
+
+        /// <summary>
+        /// 排序
+        /// </summary>
+        [Display(Name = "排序"), DisplayName("排序")]
+        [SugarColumn(ColumnDescription = "排序", DefaultValue = "100")]
+        public virtual int OrderNo { get; set; }
+
+        /// <summary>
+        /// 检索码
+        /// </summary>
+        [Display(Name = "检索码"), DisplayName("检索码")]
+        [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
+        [MaxLength(16)]
+        public virtual string RetrievalCode { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        [Display(Name = "备注"), DisplayName("备注")]
+        [SugarColumn(ColumnDescription = "备注", DefaultValue = "", Length = 1024)]
+        [MaxLength(1024)]
+        public virtual string Remark { get; set; }
+
+        /// <summary>
+        /// 业务平台唯一标识
+        /// </summary>
+        [Display(Name = "业务平台唯一标识"), DisplayName("业务平台唯一标识")]
+        [SugarColumn(ColumnDescription = "业务平台唯一标识", DefaultValue = "0")]
+        [OrderIgnore]
+        public virtual long BusinessId { get; set; }
+
+        /// <summary>
+        /// 提供程序名称
+        /// </summary>
+        [Display(Name = "提供程序名称"), DisplayName("提供程序名称")]
+        [SugarColumn(ColumnDescription = "提供程序名称", DefaultValue = "", Length = 64)]
+        [MaxLength(64)]
+        [OrderIgnore]
+        public virtual string ProviderName { get; set; }
+
+        /// <summary>
+        /// 三方厂家数据唯一标识
+        /// </summary>
+        [Display(Name = "三方厂家数据唯一标识"), DisplayName("三方厂家数据唯一标识")]
+        [SugarColumn(ColumnDescription = "三方厂家数据唯一标识", DefaultValue = "", Length = 64)]
+        [MaxLength(64)]
+        [OrderIgnore]
+        public virtual string OutId { get; set; }
+
+        /// <summary>
+        /// 源数据MD5
+        /// </summary>
+        [Display(Name = "源数据MD5"), DisplayName("源数据MD5")]
+        [SugarColumn(ColumnDescription = "源数据MD5", DefaultValue = "", Length = 32)]
+        [MaxLength(32)]
+        [OrderIgnore]
+        public virtual string OriginMd5 { get; set; }
+
+        /// <summary>
+        /// 最新更新时间
+        /// </summary>
+        [Display(Name = "最新更新时间"), DisplayName("最新更新时间")]
+        [SugarColumn(ColumnDescription = "最新更新时间", DefaultValue = "1753-01-01 00:00:00")]
+        [OrderIgnore]
+        public virtual DateTime LatestTime { get; set; }
+
+        /// <summary>
+        /// 同步状态
+        /// </summary>
+        [Display(Name = "同步状态"), DisplayName("同步状态")]
+        [SugarColumn(ColumnDescription = "同步状态（0：未同步；1：同步成功；2：同步失败）", DefaultValue = "0")]
+        [OrderIgnore]
+        public virtual SyncStatus SyncStatus { get; set; }
+
+        /// <summary>
+        /// 同步到业务平台时间
+        /// </summary>
+        [Display(Name = "同步到业务平台时间"), DisplayName("同步到业务平台时间")]
+        [SugarColumn(ColumnDescription = "同步到业务平台时间", DefaultValue = "1753-01-01 00:00:00")]
+        [OrderIgnore]
+        public virtual DateTime SyncBusinessTime { get; set; }
+
+        /// <summary>
+        /// 创建时间
+        /// </summary>
+        [Display(Name = "创建时间"), DisplayName("创建时间")]
+        [SugarColumn(ColumnDescription = "创建时间", IsOnlyIgnoreUpdate = true)]
+        [OrderIgnore]
+        public virtual DateTime? CreateTime { get; set; }
+
+        /// <summary>
+        /// 更新时间
+        /// </summary>
+        [Display(Name = "更新时间"), DisplayName("更新时间")]
+        [SugarColumn(ColumnDescription = "更新时间")]
+        [OrderIgnore]
+        public virtual DateTime? ModifyTime { get; set; }
+
+        /// <summary>
+        /// 软删除
+        /// </summary>
+        [Display(Name = "软删除"), DisplayName("软删除")]
+        [SugarColumn(ColumnDescription = "软删除", DefaultValue = "0")]
+        public virtual bool IsDeleted { get; set; }
+
+        /// <summary>
+        /// 机构数据
+        /// </summary>
+        [Display(Name = "机构数据"), DisplayName("机构数据")]
+        [Newtonsoft.Json.JsonIgnore]
+        [System.Text.Json.Serialization.JsonIgnore]
+        [Navigate(NavigateType.OneToOne, nameof(OrgId))]
+        public virtual Organization Organization { get; set; }
+
+        /// <summary>
+        /// 租户
+        /// </summary>
+        [Display(Name = "租户"), DisplayName("租户")]
+        [Newtonsoft.Json.JsonIgnore]
+        [System.Text.Json.Serialization.JsonIgnore]
+        [Navigate(NavigateType.OneToOne, nameof(TenantId))]
+        public virtual Tenant Tenant { get; set; }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+using CAP = DotNetCore.CAP;
+using ComponentModel = System.ComponentModel;
+using System.ComponentModel.DataAnnotations.Schema;
+using Mapster;
+
+using Rendanix.Model;
+using Rendanix.DataSync.Entity;
+using Rendanix.Enums.DataSync;
+using Rendanix.DataSync.Abstraction;
+using Rendanix.DataSync.Request;
+using Rendanix.Model.Request;
+using Rendanix.Service;
+using Rendanix.Service.Extensions;
+using Microsoft.Extensions.DependencyInjection;
+using Furion.DependencyInjection;
+using Rendanix.DataSync.Response;
+using Microsoft.AspNetCore.Mvc;
+using Yitter.IdGenerator;
+
+namespace Rendanix.DataSync.Service
+{
+	/// <summary>
+	/// 病人手术排台信息订阅服务类
+	/// </summary>
+	[ComponentModel.DisplayName("病人手术排台信息订阅服务类")]
+	[ComponentModel.Description("病人手术排台信息订阅服务类")]
+	public class PatientSurgeryStageSubscriberService : BaseCapSubscribe<IPatientSurgeryStageService>, IPatientSurgeryStageSubscriberService, ISingleton
+	{
+		/// <summary>
+		/// 构造函数
+		/// </summary>
+		/// <param name="scopeFactory"></param>
+		public PatientSurgeryStageSubscriberService(IServiceScopeFactory scopeFactory) : base(scopeFactory)
+		{
+		}
+
+        #region 写
+
+        /// <summary>
+        /// 设置病人手术排台信息
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:Set", Group = "PatientSurgeryStage")]
+        [ComponentModel.Description("设置病人手术排台信息")]
+        [Produces(typeof(SetPatientSurgeryStageRequest))]
+        public virtual Task SetAsync(SetPatientSurgeryStageRequest request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => service.SetAsync(request, cancellationToken));
+        }
+
+        /// <summary>
+        /// 设置病人手术排台信息麻醉方式
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:SetNarcosisType", Group = "PatientSurgeryStage")]
+        [ComponentModel.Description("设置病人手术排台信息麻醉方式")]
+        [Produces(typeof(SetNarcosisTypeRequest))]
+        public virtual Task SetNarcosisTypeAsync(SetNarcosisTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => service.SetNarcosisTypeAsync(request, cancellationToken));
+        }
+
+        /// <summary>
+        /// 设置病人手术排台信息同步状态
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:SetSyncStatus", Group = "PatientSurgeryStage")]
+        [ComponentModel.Description("设置病人手术排台信息同步状态")]
+        [Produces(typeof(Model.Request.SetSyncStatusRequest))]
+        public virtual Task SetSyncStatusAsync(Model.Request.SetSyncStatusRequest request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => service.SetSyncStatusAsync(request, cancellationToken));
+        }
+
+        /// <summary>
+        /// 设置病人手术排台信息同步结果
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:SetSyncResult", Group = "PatientSurgeryStage")]
+        [ComponentModel.DisplayName("设置病人手术排台信息同步结果")]
+        [Produces(typeof(Model.Request.SyncResultRequest))]
+        public virtual Task SetSyncResultAsync(Model.Request.SyncResultRequest request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+        }
+
+        /// <summary>
+        /// 同步病人手术排台信息未完成的任务
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:SyncUnfinished", Group = "PatientSurgeryStage")]
+        [ComponentModel.DisplayName("同步病人手术排台信息未完成的任务")]
+        [Produces(typeof(DateTime?))]
+        public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+        }
+
+        #endregion 写
+
+        #region 删
+
+        /// <summary>
+        /// 删除病人手术排台信息
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [CAP.CapSubscribe("Rendanix.DataSync.PatientSurgeryStage:Delete", Group = "PatientSurgeryStage")]
+        [ComponentModel.Description("删除病人手术排台信息")]
+        [Produces(typeof(KeyPatientSurgeryStageRequest))]
+        public virtual Task DeleteAsync(KeyPatientSurgeryStageRequest request, CancellationToken cancellationToken = default)
+        {
+            return ExecuteAsync((service) => service.DeleteAsync(request, cancellationToken));
+        }
+
+        #endregion 删
+    }
+}
