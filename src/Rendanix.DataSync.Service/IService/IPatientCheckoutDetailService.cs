@@ -1,0 +1,92 @@
+using Rendanix.DataSync.Request;
+using Rendanix.DataSync.Response;
+using Rendanix.Model;
+using Rendanix.Model.Request;
+using Furion.DependencyInjection;
+
+namespace Rendanix.DataSync.Service;
+
+/// <summary>
+/// 病人检验明细信息服务接口
+/// </summary>
+public interface IPatientCheckoutDetailService : ITransient
+{
+    /// <summary>
+    /// 获取病人检验明细信息分页列表
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<IPagedList<PatientCheckoutDetailItemResponse>> PageAsync(PagePatientCheckoutDetailRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 获取病人检验明细信息列表
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<IEnumerable<PatientCheckoutDetailItemResponse>> GetListAsync(ListPatientCheckoutDetailRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 获取单条病人检验明细信息对象实例
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<PatientCheckoutDetailResponse> GetAsync(KeyPatientCheckoutDetailRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 设置病人检验明细信息
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> SetAsync(SetPatientCheckoutDetailRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 设置病人检验明细信息高低标识
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> SetHighLowFlagAsync(SetHighLowFlagRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 设置病人检验明细信息同步状态
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> SetSyncStatusAsync(SetSyncStatusRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 设置病人检验明细信息同步结果
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> SetSyncResultAsync(SyncResultRequest request, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 同步病人检验明细信息未完成的任务
+    /// </summary>
+    /// <param name="dateTime">同步小于等于这个时间的数据</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> SyncUnfinishedAsync(DateTime? dateTime, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// 删除病人检验明细信息
+    /// </summary>
+    /// <param name="request">请求参数</param>
+    /// <param name="cancellationToken">取消异步标识</param>
+    /// <returns></returns>
+    Task<bool> DeleteAsync(KeyPatientCheckoutDetailRequest request, CancellationToken cancellationToken = default);
+}
+
+/// <summary>
+/// 病人检验明细信息订阅服务接口
+/// </summary>
+public interface IPatientCheckoutDetailSubscriberService : ISingleton
+{
+}

@@ -1,0 +1,195 @@
+using Rendanix.Model;
+using Rendanix.Model.Request;
+
+namespace Rendanix.DataSync.Request;
+
+/// <summary>
+/// 设置病人检验信息请求对象
+/// </summary>
+public class SetPatientCheckoutRequest
+{
+    /// <summary>
+    /// 主键Id
+    /// </summary>
+    public virtual long Id { get; set; }
+
+    /// <summary>
+    /// 租户Id
+    /// </summary>
+    public virtual long TenantId { get; set; }
+
+    /// <summary>
+    /// 病人住院信息唯一标识
+    /// </summary>
+    public virtual long BeHospitalizedId { get; set; }
+
+    /// <summary>
+    /// 病人所属机构ID，机构数据唯一标识
+    /// </summary>
+    public virtual long OrgId { get; set; }
+
+    /// <summary>
+    /// 检查前临床诊断结果
+    /// </summary>
+    public virtual string? Diagenose { get; set; }
+
+    /// <summary>
+    /// 检验申请单编码
+    /// </summary>
+    public virtual string? CheckoutCode { get; set; }
+
+    /// <summary>
+    /// 检验名称
+    /// </summary>
+    public virtual string? Name { get; set; }
+
+    /// <summary>
+    /// 检验编码
+    /// </summary>
+    public virtual string? Code { get; set; }
+
+    /// <summary>
+    /// 血液采集时间
+    /// </summary>
+    public virtual DateTime CollectDate { get; set; }
+
+    /// <summary>
+    /// 送检医生ID，作员数据唯一标识
+    /// </summary>
+    public virtual long SendDoctorId { get; set; }
+
+    /// <summary>
+    /// 送检医生名称
+    /// </summary>
+    public virtual string? SendDoctorName { get; set; }
+
+    /// <summary>
+    /// 送检机构ID，机构数据唯一标识
+    /// </summary>
+    public virtual long SendOrgId { get; set; }
+
+    /// <summary>
+    /// 送检机构名称
+    /// </summary>
+    public virtual string? SendOrgName { get; set; }
+
+    /// <summary>
+    /// 送检时间
+    /// </summary>
+    public virtual DateTime ReserveDate { get; set; }
+
+    /// <summary>
+    /// 检验时间
+    /// </summary>
+    public virtual DateTime CheckoutDate { get; set; }
+
+    /// <summary>
+    /// 是否撤销
+    /// </summary>
+    public virtual bool IsRepeal { get; set; }
+
+    /// <summary>
+    /// 撤销原因
+    /// </summary>
+    public virtual string? RepealCause { get; set; }
+
+    /// <summary>
+    /// 检验医生ID，操作员数据唯一标识
+    /// </summary>
+    public virtual long OperateDoctorId { get; set; }
+
+    /// <summary>
+    /// 检验医生名称
+    /// </summary>
+    public virtual string? OperateDoctorName { get; set; }
+
+    /// <summary>
+    /// 检验机构ID，机构数据唯一标识
+    /// </summary>
+    public virtual long OperateOrgId { get; set; }
+
+    /// <summary>
+    /// 检验机构名称
+    /// </summary>
+    public virtual string? OperateOrgName { get; set; }
+
+    /// <summary>
+    /// 审核医生ID，操作员数据唯一标识
+    /// </summary>
+    public virtual long AuditDoctorId { get; set; }
+
+    /// <summary>
+    /// 审核医生名称
+    /// </summary>
+    public virtual string? AuditDoctorName { get; set; }
+
+    /// <summary>
+    /// 检验报告时间
+    /// </summary>
+    public virtual DateTime ReportDate { get; set; }
+
+    /// <summary>
+    /// 检验报告文件
+    /// </summary>
+    public virtual string? ReportFile { get; set; }
+
+    /// <summary>
+    /// 检验报告文件数据方式
+    /// </summary>
+    public virtual ReportFileType ReportFileType { get; set; }
+
+    /// <summary>
+    /// 检索码
+    /// </summary>
+    public virtual string? RetrievalCode { get; set; }
+
+    /// <summary>
+    /// 备注
+    /// </summary>
+    public virtual string? Remark { get; set; }
+
+    /// <summary>
+    /// 提供程序名称
+    /// </summary>
+    public virtual string ProviderName { get; set; }
+
+    /// <summary>
+    /// 三方厂家数据病人检验信息唯一标识
+    /// </summary>
+    public virtual string OutId { get; set; }
+
+    /// <summary>
+    /// 源数据MD5
+    /// </summary>
+    public virtual string OriginMd5 { get; set; }
+
+    /// <summary>
+    /// 最新更新时间
+    /// </summary>
+    public virtual DateTime LatestTime { get; set; }
+}
+
+/// <summary>
+/// 病人检验信息主键请求对象
+/// </summary>
+public class KeyPatientCheckoutRequest
+{
+    /// <summary>
+    /// 主键Id
+    /// </summary>
+    public virtual long Id { get; set; }
+}
+
+/// <summary>
+/// 病人检验信息分页请求对象
+/// </summary>
+public class PagePatientCheckoutRequest : PageRequest
+{
+}
+
+/// <summary>
+/// 病人检验信息列表请求对象
+/// </summary>
+public class ListPatientCheckoutRequest
+{
+}

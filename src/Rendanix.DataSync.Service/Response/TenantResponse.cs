@@ -1,0 +1,113 @@
+namespace Rendanix.DataSync.Response;
+
+/// <summary>
+/// 租户响应对象
+/// </summary>
+public class TenantResponse
+{
+    /// <summary>
+    /// 主键Id
+    /// </summary>
+    public virtual long Id { get; set; }
+
+    /// <summary>
+    /// 机构名称
+    /// </summary>
+    public virtual string Name { get; set; }
+
+    /// <summary>
+    /// 第三方用户唯一凭证
+    /// </summary>
+    public virtual string AppKey { get; set; }
+
+    /// <summary>
+    /// 第三方用户唯一凭证密钥
+    /// </summary>
+    public virtual string AppSecret { get; set; }
+
+    /// <summary>
+    /// 已禁用
+    /// </summary>
+    public virtual bool Disabled { get; set; }
+
+    /// <summary>
+    /// 备注
+    /// </summary>
+    public virtual string Remark { get; set; }
+
+    /// <summary>
+    /// 业务平台唯一标识
+    /// </summary>
+    public virtual long BusinessId { get; set; }
+
+    /// <summary>
+    /// 软删除
+    /// </summary>
+    public virtual bool IsDeleted { get; set; }
+
+    /// <summary>
+    /// 创建时间
+    /// </summary>
+    public virtual DateTime? CreateTime { get; set; }
+
+    /// <summary>
+    /// 更新时间
+    /// </summary>
+    public virtual DateTime? ModifyTime { get; set; }
+}
+
+/// <summary>
+/// 租户列表项响应对象
+/// </summary>
+public class TenantItemResponse
+{
+    /// <summary>
+    /// 主键Id
+    /// </summary>
+    public virtual long Id { get; set; }
+
+    /// <summary>
+    /// 机构名称
+    /// </summary>
+    public virtual string Name { get; set; }
+
+    /// <summary>
+    /// 第三方用户唯一凭证
+    /// </summary>
+    public virtual string AppKey { get; set; }
+
+    /// <summary>
+    /// 第三方用户唯一凭证密钥
+    /// </summary>
+    public virtual string AppSecret { get; set; }
+
+    /// <summary>
+    /// 已禁用
+    /// </summary>
+    public virtual bool Disabled { get; set; }
+
+    /// <summary>
+    /// 备注
+    /// </summary>
+    public virtual string Remark { get; set; }
+
+    /// <summary>
+    /// 业务平台唯一标识
+    /// </summary>
+    public virtual long BusinessId { get; set; }
+
+    /// <summary>
+    /// 软删除
+    /// </summary>
+    public virtual bool IsDeleted { get; set; }
+
+    /// <summary>
+    /// 创建时间
+    /// </summary>
+    public virtual DateTime? CreateTime { get; set; }
+
+    /// <summary>
+    /// 更新时间
+    /// </summary>
+    public virtual DateTime? ModifyTime { get; set; }
+}

@@ -1,0 +1,119 @@
+using System.Collections.Concurrent;
+using System.Net.Http.Json;
+using System.Text.Json;
+using DotNetCore.CAP;
+using DotNetCore.CAP.InMemoryQueue;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+using Xunit;
+
+namespace Rendanix.DataSync.Tests;
+
+/// <summary>
+/// One host for the whole run, on its own database datasync_test (dropped and created at start).
+/// </summary>
+public class HostFixture : IDisposable
+{
+    public const string Downstream = "Test.Downstream:Sync";
+    public const string Results = "Test.Downstream:Result";
+
+    public WebApplicationFactory<Program> Factory { get; }
+    public HttpClient Client { get; }
+
+    public HostFixture()
+    {
+        const string server = "Host=127.0.0.1;Port=5432;Username=datasync;Password=datasync";
+        using (var connection = new NpgsqlConnection(server + ";Database=postgres"))
+        {
+            connection.Open();
+            using var drop = new NpgsqlCommand("DROP DATABASE IF EXISTS datasync_test WITH (FORCE)", connection);
+            drop.ExecuteNonQuery();
+            using var create = new NpgsqlCommand("CREATE DATABASE datasync_test", connection);
+            create.ExecuteNonQuery();
+        }
+        Factory = new WebApplicationFactory<Program>().WithWebHostBuilder(builder =>
+        {
+            builder.UseSetting("ConnectionStrings:DataSync", server + ";Database=datasync_test");
+            foreach (var (key, value) in Settings) builder.UseSetting(key, value);
+            builder.ConfigureServices(services => services.AddSingleton<DownstreamSubscriber>());
+        });
+        Client = Factory.CreateClient();
+        // CAP starts in the background: wait until its consumers read before the first publish
+        var queue = Factory.Services.GetRequiredService<InMemoryMessageQueue>();
+        for (var i = 0; i < 100 && !queue.HasSubscriber(Results); i++) Thread.Sleep(100);
+    }
+
+    /// <summary>Settings of the test host beside the connection string.</summary>
+    public static readonly Dictionary<string, string> Settings = new()
+    {
+        ["SyncSettings:BatchSize"] = "2",
+    };
+
+    public Task PublishAsync<T>(string topic, T message)
+        => Factory.Services.GetRequiredService<ICapPublisher>().PublishAsync(topic, message);
+
+    public void Dispose() => Factory.Dispose();
+}
+
+[CollectionDefinition("host")]
+public class HostCollection : ICollectionFixture<HostFixture>
+{
+}
+
+/// <summary>
+/// The downstream platform: records what reaches its events.
+/// </summary>
+public class DownstreamSubscriber : ICapSubscribe
+{
+    public static readonly ConcurrentQueue<JsonElement> Pushed = new();
+    public static readonly ConcurrentQueue<JsonElement> Results = new();
+
+    [CapSubscribe(HostFixture.Downstream, Group = "TestDownstream")]
+    public void OnPush(JsonElement message) => Pushed.Enqueue(message);
+
+    [CapSubscribe(HostFixture.Results, Group = "TestDownstream")]
+    public void OnResult(JsonElement message) => Results.Enqueue(message);
+}
+
+public static class TestExtensions
+{
+    public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+    /// <summary>Polls until the condition holds (bounded, 10 s).</summary>
+    public static async Task<T> WaitForAsync<T>(Func<Task<T>> read, Func<T, bool> until)
+    {
+        var value = await read();
+        for (var i = 0; i < 100 && !until(value); i++)
+        {
+            await Task.Delay(100);
+            value = await read();
+        }
+        Assert.True(until(value), $"condition not reached; last value: {JsonSerializer.Serialize(value)}");
+        return value;
+    }
+
+    public static async Task<JsonElement> PostJsonAsync(this HttpClient client, string url, object body, int status = 200)
+    {
+        var response = await client.PostAsJsonAsync(url, body);
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(status == (int)response.StatusCode, $"{url}: {(int)response.StatusCode} {text}");
+        return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
+    }
+
+    public static async Task<JsonElement> GetJsonAsync(this HttpClient client, string url, int status = 200)
+    {
+        var response = await client.GetAsync(url);
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(status == (int)response.StatusCode, $"{url}: {(int)response.StatusCode} {text}");
+        return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
+    }
+
+    public static async Task<JsonElement> DeleteJsonAsync(this HttpClient client, string url, int status = 200)
+    {
+        var response = await client.DeleteAsync(url);
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(status == (int)response.StatusCode, $"{url}: {(int)response.StatusCode} {text}");
+        return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
+    }
+}
