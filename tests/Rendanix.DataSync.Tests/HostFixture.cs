@@ -24,17 +24,18 @@ public class HostFixture : IDisposable
     public HostFixture()
     {
         const string server = "Host=127.0.0.1;Port=5432;Username=datasync;Password=datasync";
+        var database = Environment.GetEnvironmentVariable("DATASYNC_TEST_DB") ?? "datasync_test";
         using (var connection = new NpgsqlConnection(server + ";Database=postgres"))
         {
             connection.Open();
-            using var drop = new NpgsqlCommand("DROP DATABASE IF EXISTS datasync_test WITH (FORCE)", connection);
+            using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS {database} WITH (FORCE)", connection);
             drop.ExecuteNonQuery();
-            using var create = new NpgsqlCommand("CREATE DATABASE datasync_test", connection);
+            using var create = new NpgsqlCommand($"CREATE DATABASE {database}", connection);
             create.ExecuteNonQuery();
         }
         Factory = new WebApplicationFactory<Program>().WithWebHostBuilder(builder =>
         {
-            builder.UseSetting("ConnectionStrings:DataSync", server + ";Database=datasync_test");
+            builder.UseSetting("ConnectionStrings:DataSync", server + ";Database=" + database);
             foreach (var (key, value) in Settings) builder.UseSetting(key, value);
             builder.ConfigureServices(services => services.AddSingleton<DownstreamSubscriber>());
         });

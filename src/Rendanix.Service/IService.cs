@@ -1,0 +1,8 @@
+namespace Rendanix.Service;
+
+/// <summary>
+/// 服务标记
+/// </summary>
+public interface IService
+{
+}
