@@ -6,6 +6,7 @@ using Furion.FriendlyException;
 using Mapster;
 using Rendanix.CAP;
 using Rendanix.DataAccess.SqlSugar;
+using Rendanix.DataSync.Filters;
 using SqlSugar;
 
 AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
@@ -21,6 +22,10 @@ var assemblies = new[] { typeof(Program).Assembly }
 
 AppStartup.ConfigureAll(builder.Services, assemblies);
 builder.Services.AddDependencyInjection(assemblies);
+foreach (var filter in assemblies.SelectMany(a => a.GetTypes()).Where(t => t.IsSubclassOf(typeof(FetchFilter)) && !t.IsAbstract))
+{
+    builder.Services.AddSingleton(typeof(FetchFilter), filter);
+}
 builder.Services.AddMemoryCache();
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddControllers(options =>

@@ -16,6 +16,15 @@ namespace Rendanix.DataSync.Service;
 [Description("抓取任务订阅服务类"), DisplayName("抓取任务订阅服务类")]
 public class FetchTaskSubscriberService : BaseCapSubscribe<IFetchTaskService>, IFetchTaskSubscriberService
 {
+    /// <summary>
+    /// 构造函数
+    /// </summary>
+    /// <param name="scopeFactory"></param>
+    public FetchTaskSubscriberService(IServiceScopeFactory scopeFactory) : base(scopeFactory)
+    {
+        this.scopeFactory = scopeFactory;
+    }
+
     #region 基础服务
 
     /// <summary>

@@ -13,6 +13,41 @@ namespace Rendanix.DataSync.DataEntity
     public class FetchTask : Rendanix.Model.IDataEntity, Rendanix.Model.IFakeDelete, Rendanix.Model.ICreateTime
     {
         /// <summary>
+        /// 构造函数
+        /// </summary>
+        public FetchTask()
+        {
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="adapterAssemblyName">适配器程序集名称</param>
+        /// <param name="adapterTypeName">完全限定名</param>
+        /// <param name="description">描述</param>
+        public FetchTask(string adapterAssemblyName, string adapterTypeName, string? description)
+        {
+            AdapterAssemblyName = adapterAssemblyName;
+            AdapterTypeName = adapterTypeName;
+            Description = description;
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="id">主键</param>
+        /// <param name="adapterAssemblyName">适配器程序集名称</param>
+        /// <param name="adapterTypeName">完全限定名</param>
+        /// <param name="description">描述</param>
+        public FetchTask(long id, string adapterAssemblyName, string adapterTypeName, string? description)
+        {
+            Id = id;
+            AdapterAssemblyName = adapterAssemblyName;
+            AdapterTypeName = adapterTypeName;
+            Description = description;
+        }
+
+        /// <summary>
         /// 主键Id
         /// </summary>
         [System.ComponentModel.DataAnnotations.Key]

@@ -13,6 +13,45 @@ namespace Rendanix.DataSync.DataEntity
     public class FetchTaskTrigger : Rendanix.Model.IDataEntity, Rendanix.Model.IFakeDelete, Rendanix.Model.ICreateTime
     {
         /// <summary>
+        /// 构造函数
+        /// </summary>
+        public FetchTaskTrigger()
+        {
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="tenantPlatformId">服务商台Id</param>
+        /// <param name="cronExpression">抓取周期表达式</param>
+        /// <param name="cronStringFormat">抓取周期字符串格式</param>
+        /// <param name="timeOffset">Cron的计时偏移值</param>
+        /// <param name="disabled">是否禁用</param>
+        public FetchTaskTrigger(long tenantPlatformId, string cronExpression, Furion.TimeCrontab.CronStringFormat? cronStringFormat, long? timeOffset, bool disabled)
+        {
+            TenantPlatformId = tenantPlatformId;
+            CronExpression = cronExpression;
+            CronStringFormat = cronStringFormat ?? CronStringFormat;
+            TimeOffset = timeOffset ?? TimeOffset;
+            Disabled = disabled;
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="id">主键</param>
+        /// <param name="tenantPlatformId">服务商台Id</param>
+        /// <param name="cronExpression">抓取周期表达式</param>
+        /// <param name="cronStringFormat">抓取周期字符串格式</param>
+        /// <param name="timeOffset">Cron的计时偏移值</param>
+        /// <param name="disabled">是否禁用</param>
+        public FetchTaskTrigger(long id, long tenantPlatformId, string cronExpression, Furion.TimeCrontab.CronStringFormat? cronStringFormat, long? timeOffset, bool disabled)
+            : this(tenantPlatformId, cronExpression, cronStringFormat, timeOffset, disabled)
+        {
+            Id = id;
+        }
+
+        /// <summary>
         /// 主键Id
         /// </summary>
         [System.ComponentModel.DataAnnotations.Key]
