@@ -1,4 +1,3 @@
-using Rendanix.DataSync.Abstraction;
 using Rendanix.Model;
 using Newtonsoft.Json;
 using SqlSugar;

@@ -1,5 +1,3 @@
-using Rendanix.Core;
-using Rendanix.DataSync.Abstraction;
 using Rendanix.Model;
 using Furion.DatabaseAccessor;
 using SqlSugar;

@@ -72,7 +72,7 @@ namespace Rendanix.DataSync.Service
 		[HttpGet, ApiDescriptionSettings(Name = "page")]
 		public virtual async Task<IPagedList<OrgUserRelationItemResponse>> PageAsync([FromQuery] PageOrgUserRelationRequest request, CancellationToken cancellationToken = default)
 		{
-			return await _repository.AsQueryable().OrderBuilder(request).ToPagedListAsync(request, cancellationToken);
+			return await _repository.AsQueryable().OrderBuilder(request).ToPagedListAsync<OrgUserRelation, OrgUserRelationItemResponse>(request, cancellationToken);
 		}
 
 		/// <summary>

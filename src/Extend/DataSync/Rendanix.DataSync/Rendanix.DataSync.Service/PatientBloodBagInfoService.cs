@@ -73,7 +73,7 @@ public class PatientBloodBagInfoService : IPatientBloodBagInfoService
     {
         return await _repository.AsQueryable()
             .OrderBuilder(request, orderColumn: nameof(PatientBloodBagInfo.Id))
-            .ToPagedListAsync(request, cancellationToken);
+            .ToPagedListAsync<PatientBloodBagInfo, PatientBloodBagInfoItemResponse>(request, cancellationToken);
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using Rendanix.Caching;
 using Rendanix.CAP;
 using Rendanix.DataAccess;
 using Rendanix.DataAccess.SqlSugar;
-using Rendanix.DataSync.Abstraction;
 using Rendanix.DataSync.Client;
 using Rendanix.DataSync.DataEntity;
 using Rendanix.DataSync.Options;
