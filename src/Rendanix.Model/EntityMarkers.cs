@@ -19,6 +19,10 @@ public interface IEntity
 /// </summary>
 public interface IExternalEntity
 {
+    /// <summary>
+    /// 最新更新时间
+    /// </summary>
+    DateTime LatestTime { get; set; }
 }
 
 /// <summary>

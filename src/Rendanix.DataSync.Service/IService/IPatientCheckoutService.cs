@@ -3,13 +3,14 @@ using Rendanix.DataSync.Response;
 using Rendanix.Model;
 using Rendanix.Model.Request;
 using Furion.DependencyInjection;
+using Rendanix.Service;
 
 namespace Rendanix.DataSync.Service;
 
 /// <summary>
 /// 病人检验信息服务接口
 /// </summary>
-public interface IPatientCheckoutService : ITransient
+public interface IPatientCheckoutService : ITransient, ISyncService
 {
     /// <summary>
     /// 获取病人检验信息分页列表

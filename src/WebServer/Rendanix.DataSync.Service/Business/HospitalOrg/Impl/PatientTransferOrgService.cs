@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Rendanix.Attributes;
 using Rendanix.DataAccess.SqlSugar;
 using Rendanix.DataSync.Client;
 using Rendanix.DataSync.DataEntity;
@@ -20,7 +19,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Rendanix.Model.Extensions;
 
 namespace Rendanix.DataSync.Service
 {
