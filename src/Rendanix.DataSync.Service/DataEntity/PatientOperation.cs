@@ -1,6 +1,5 @@
 using Rendanix.Model;
 using Furion.DatabaseAccessor;
-using Furion.DataEncryption.Newtonsoft;
 using Newtonsoft.Json;
 using SqlSugar;
 using System;

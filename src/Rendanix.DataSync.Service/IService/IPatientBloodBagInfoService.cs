@@ -1,4 +1,5 @@
 using Furion.DependencyInjection;
+using Rendanix.Service;
 using Rendanix.Model;
 using Rendanix.Model.Request;
 using Rendanix.DataSync.Request;
@@ -9,7 +10,7 @@ namespace Rendanix.DataSync.Service;
 /// <summary>
 /// 病人血袋排台信息服务接口
 /// </summary>
-public interface IPatientBloodBagInfoService : ITransient
+public interface IPatientBloodBagInfoService : ITransient, ISyncService
 {
     /// <summary>
     /// 获取病人血袋排台信息分页列表

@@ -1,4 +1,5 @@
 using Furion.DependencyInjection;
+using Rendanix.Service;
 using Rendanix.Model;
 using Rendanix.Model.Request;
 using Rendanix.DataSync.Request;
@@ -9,7 +10,7 @@ namespace Rendanix.DataSync.Service;
 /// <summary>
 /// 病人分娩信息服务接口
 /// </summary>
-public interface IPatientChildbirthService : ITransient
+public interface IPatientChildbirthService : ITransient, ISyncService
 {
     /// <summary>
     /// 获取病人分娩信息分页列表

@@ -1,4 +1,5 @@
 using Furion.DependencyInjection;
+using Rendanix.Service;
 using Rendanix.Model.Request;
 using Rendanix.DataSync.Request;
 
@@ -7,7 +8,7 @@ namespace Rendanix.DataSync.Service;
 /// <summary>
 /// 病人手术排台信息服务接口
 /// </summary>
-public interface IPatientSurgeryStageService : ITransient
+public interface IPatientSurgeryStageService : ITransient, ISyncService
 {
     /// <summary>
     /// 设置病人手术排台信息

@@ -8,13 +8,9 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Mapster;
 
 using Rendanix.Model;
-using Rendanix.DataSync.Entity;
-using Rendanix.Enums.DataSync;
-using Rendanix.DataSync.Abstraction;
 using Rendanix.DataSync.Request;
 using Rendanix.Model.Request;
 using Rendanix.Service;
-using Rendanix.Service.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Furion.DependencyInjection;
 using Rendanix.DataSync.Response;

@@ -19,9 +19,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using SqlSugar;
 using System.Reflection;
-using Rendanix.CAP.Abstraction;
 using Rendanix.DataAccess;
-using Rendanix.DataSync.IService;
 using Furion.FriendlyException;
 
 #endregion

@@ -7,7 +7,6 @@ using Rendanix.DataSync.DataEntity;
 using Rendanix.DataSync.Options;
 using Rendanix.DataSync.Request;
 using Rendanix.DataSync.Response;
-using Rendanix.Enums;
 using Rendanix.Model;
 using Rendanix.Model.Request;
 using Furion.DatabaseAccessor;
@@ -25,8 +24,6 @@ using System.Threading.Tasks;
 using System.Transactions;
 using Rendanix.DataSync;
 using Rendanix.Service;
-using Furion.Localization;
-using Furion.LinqBuilder;
 using Mapster;
 using Furion.FriendlyException;
 
