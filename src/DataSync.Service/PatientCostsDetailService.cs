@@ -1,7 +1,5 @@
 using Rendanix.CAP;
-using Rendanix.DataAccess.Abstractions;
 using Rendanix.DataAccess.SqlSugar;
-using Rendanix.DataSync.Abstraction.Enums;
 using Rendanix.DataSync.Client;
 using Rendanix.DataSync.DataEntity;
 using Rendanix.DataSync.Options;
@@ -15,7 +13,6 @@ using Furion.DatabaseAccessor;
 using Furion.DependencyInjection;
 using Furion.DynamicApiController;
 using Furion.FriendlyException;
-using Furion.ViewEngine;
 using Mapster;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Caching.Memory;
@@ -547,7 +544,7 @@ public class PatientCostsDetailService : IDynamicApiController, IPatientCostsDet
         }
 
         var syncItem = newItem.Adapt(_sourceType, _destinationType)!;
-        await _syncEventId.PublishAsync(new SyncRequest<object>()
+        await MessageCenter.PublishAsync(_syncEventId, new SyncRequest<object>()
         {
             Id = newItem.Id,
             TableName = nameof(PatientCostsDetail),

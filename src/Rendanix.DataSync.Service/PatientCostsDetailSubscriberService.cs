@@ -1,5 +1,4 @@
 using Rendanix.Caching;
-using Rendanix.DataAccess.Abstractions;
 using Rendanix.DataAccess.SqlSugar;
 using Rendanix.DataSync.Request;
 using Rendanix.DataSync.Response;
@@ -17,7 +16,6 @@ using Newtonsoft.Json;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
-using UserContext = Rendanix.Abstractions.UserContext;
 
 namespace Rendanix.DataSync.Service
 {

@@ -1,4 +1,5 @@
 using Furion.DependencyInjection;
+using Rendanix.Service;
 using Rendanix.DataSync.Request;
 using Rendanix.DataSync.Response;
 using Rendanix.Model;
@@ -9,7 +10,7 @@ namespace Rendanix.DataSync.Service;
 /// <summary>
 /// 病人费用明细信息服务接口
 /// </summary>
-public interface IPatientCostsDetailService : ITransient
+public interface IPatientCostsDetailService : ITransient, ISyncService
 {
     /// <summary>
     /// 获取病人费用明细信息分页列表

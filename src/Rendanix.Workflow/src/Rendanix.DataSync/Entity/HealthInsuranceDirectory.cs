@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using SqlSugar;
 using Furion.DatabaseAccessor;
-using Rendanix.Extension;
 using Newtonsoft.Json;
 using System.Text.Json.Serialization;
 namespace Rendanix.DataSync.DataEntity
