@@ -92,9 +92,9 @@ public enum ErrorCode
     D1024,
 
     /// <summary>
-    /// 医嘱期效类型无效
+    /// 枚举值无效
     /// </summary>
-    [Description("医嘱期效类型无效")]
+    [Description("枚举值无效")]
     D1032,
 
     /// <summary>
@@ -104,9 +104,9 @@ public enum ErrorCode
     D1044,
 
     /// <summary>
-    /// 同步状态无效
+    /// 枚举值无效
     /// </summary>
-    [Description("同步状态无效")]
+    [Description("枚举值无效")]
     D1047,
 
     /// <summary>
@@ -122,9 +122,9 @@ public enum ErrorCode
     D1501,
 
     /// <summary>
-    /// 同步状态无效
+    /// 枚举值无效
     /// </summary>
-    [Description("同步状态无效")]
+    [Description("枚举值无效")]
     D1503,
 
     /// <summary>
@@ -152,9 +152,9 @@ public enum ErrorCode
     D2005,
 
     /// <summary>
-    /// 同步状态无效
+    /// 枚举值无效
     /// </summary>
-    [Description("同步状态无效")]
+    [Description("枚举值无效")]
     D2050,
 
     /// <summary>
@@ -320,9 +320,9 @@ public enum ErrorCode
     SW0009,
 
     /// <summary>
-    /// 报告文件类型无效
+    /// 枚举值无效
     /// </summary>
-    [Description("报告文件类型无效")]
+    [Description("枚举值无效")]
     SW0047,
 
     /// <summary>

@@ -49,6 +49,20 @@ public class HostFixture : IDisposable
     public static readonly Dictionary<string, string> Settings = new()
     {
         ["SyncSettings:BatchSize"] = "2",
+        ["AdapterAssemblies:0"] = "Rendanix.DataSync.Tests.dll",
+        ["ApplyUsers:0:IdCardNum"] = "11010119900101123X",
+        ["SyncSettings:Organization:EventId"] = Downstream,
+        ["SyncSettings:Organization:RequestType"] = "Rendanix.DataSync.DataEntity.Organization, Rendanix.DataSync",
+        ["SyncSettings:WardInfo:EventId"] = Downstream,
+        ["SyncSettings:WardInfo:RequestType"] = "Rendanix.DataSync.DataEntity.WardInfo, Rendanix.DataSync",
+        ["SyncSettings:BedInfo:EventId"] = Downstream,
+        ["SyncSettings:BedInfo:RequestType"] = "Rendanix.DataSync.Request.SetBedInfoRequest, Rendanix.DataSync",
+        ["SyncSettings:UserInfo:EventId"] = Downstream,
+        ["SyncSettings:UserInfo:RequestType"] = "Rendanix.DataSync.DataEntity.UserInfo, Rendanix.DataSync",
+        ["SyncSettings:OrgUserRelation:EventId"] = Downstream,
+        ["SyncSettings:OrgUserRelation:RequestType"] = "Rendanix.DataSync.DataEntity.OrgUserRelation, Rendanix.DataSync",
+        ["SyncSettings:OrgLeaderInfo:EventId"] = Downstream,
+        ["SyncSettings:OrgLeaderInfo:RequestType"] = "Rendanix.DataSync.DataEntity.OrgLeaderInfo, Rendanix.DataSync",
     };
 
     public Task PublishAsync<T>(string topic, T message)
