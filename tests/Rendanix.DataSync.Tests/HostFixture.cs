@@ -37,7 +37,7 @@ public class HostFixture : IDisposable
         {
             builder.UseSetting("ConnectionStrings:DataSync", server + ";Database=" + database);
             foreach (var (key, value) in Settings) builder.UseSetting(key, value);
-            builder.ConfigureServices(services => services.AddSingleton<DownstreamSubscriber>());
+            builder.ConfigureServices(services => services.AddSingleton<DownstreamSubscriber>().AddSingleton<CostDownstream>());
         });
         Client = Factory.CreateClient();
         // CAP starts in the background: wait until its consumers read before the first publish
@@ -89,6 +89,10 @@ public class HostFixture : IDisposable
         ["SyncSettings:FrequencyInfo:RequestType"] = "Rendanix.DataSync.DataEntity.FrequencyInfo, Rendanix.DataSync",
         ["SyncSettings:FrequencyTime:EventId"] = Downstream,
         ["SyncSettings:FrequencyTime:RequestType"] = "Rendanix.DataSync.DataEntity.FrequencyTime, Rendanix.DataSync",
+        ["SyncSettings:PatientCostsIndependent:EventId"] = Downstream,
+        ["SyncSettings:PatientCostsIndependent:RequestType"] = "Rendanix.DataSync.DataEntity.PatientCostsIndependent, Rendanix.DataSync",
+        ["SyncSettings:HealthInsuranceDirectory:EventId"] = Downstream,
+        ["SyncSettings:HealthInsuranceDirectory:RequestType"] = "Rendanix.DataSync.DataEntity.HealthInsuranceDirectory, Rendanix.DataSync",
     };
 
     public Task PublishAsync<T>(string topic, T message)
