@@ -80,12 +80,12 @@ public class CostTests(HostFixture host)
     public async Task Final_statement_pushes_the_applicant_from_its_id_number_setters_and_delete()
     {
         // the patient pushes a SetPatientRequest named after it
-        var patient = await SetAsync("PatientInfo", "fs-patient", new { PatientName = "赵六" });
+        var patient = await SetAsync("PatientInfo", "fs-patient", new { PatientName = "赵六", CardType = 1, BirthDate = new DateTime(1980, 5, 6) });
         var pushed = await TestExtensions.WaitForAsync(() => Task.FromResult(Pushes(CostDownstream.Patient, "PatientInfo", patient)), p => p.Length > 0);
         Assert.Equal("赵六", pushed[0].GetProperty("Data").GetProperty("Name").GetString());
 
         // waits for the patient's, then the organisation's business id (SyncUnfinished over HTTP in between pushes nothing);
-        // the applicant's birth date is read from the id number
+        // the applicant's birth date is read from the id number, its card type from the linked patient
         var org = await SetAsync("Organization", "fs-org");
         var id = await SyncJobsAsync("FinalStatementInfo", CostDownstream.Order, "fs-1", new { PatientId = patient, OrgId = org, IdCardNum = ValidIdCard },
             async () =>
@@ -94,14 +94,17 @@ public class CostTests(HostFixture host)
                 Assert.True((await host.Client.PostJsonAsync($"{Api}/FinalStatementInfo/SyncUnfinished", new { })).GetBoolean());
                 await AnswerAsync("Organization", org);
             },
-            data => AssertUser(data, ValidIdCard, new DateTime(1949, 12, 31)));
+            data => AssertUser(data, ValidIdCard, new DateTime(1949, 12, 31), 1));
         await SettersAsync("FinalStatementInfo", id, "参数错误", ("CostsRootIn", 99), ("SyncStatus", 2));
         await DeletedAsync("FinalStatementInfo", id, "数据不存在");
 
-        // an invalid number (wrong check digit) gives the minimum date
+        // an invalid number (wrong check digit) gives the linked patient's birth date, or without a patient the minimum date
+        var linked = await SetAsync("FinalStatementInfo", "fs-3", new { PatientId = patient, IdCardNum = WrongCheckDigit });
+        pushed = await TestExtensions.WaitForAsync(() => Task.FromResult(Pushes(CostDownstream.Order, "FinalStatementInfo", linked)), p => p.Length > 0);
+        AssertUser(pushed[0].GetProperty("Data"), WrongCheckDigit, new DateTime(1980, 5, 6), 1);
         var invalid = await SetAsync("FinalStatementInfo", "fs-2", new { IdCardNum = WrongCheckDigit });
         pushed = await TestExtensions.WaitForAsync(() => Task.FromResult(Pushes(CostDownstream.Order, "FinalStatementInfo", invalid)), p => p.Length > 0);
-        AssertUser(pushed[0].GetProperty("Data"), WrongCheckDigit, new DateTime(1753, 1, 1));
+        AssertUser(pushed[0].GetProperty("Data"), WrongCheckDigit, new DateTime(1753, 1, 1), 99);
     }
 
     [Fact]
@@ -113,9 +116,10 @@ public class CostTests(HostFixture host)
         await DeletedAsync("HealthInsuranceDirectory", id, "数据不存在");
     }
 
-    private static void AssertUser(JsonElement data, string idCard, DateTime birthDate)
+    private static void AssertUser(JsonElement data, string idCard, DateTime birthDate, int cardType)
     {
         var user = data.GetProperty("User");
+        Assert.Equal(cardType, user.GetProperty("CardType").GetInt32());
         Assert.Equal(idCard, user.GetProperty("IdCardNum").GetString());
         Assert.Equal(birthDate, user.GetProperty("BirthDate").GetDateTime());
     }

@@ -11,6 +11,7 @@ using Furion.DatabaseAccessor;
 using Furion.FriendlyException;
 using Mapster;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using SqlSugar;
 using System;
@@ -345,6 +346,7 @@ public class FinalStatementInfoService : IFinalStatementInfoService
 
         if (newItem.PatientId > 0)
         {
+            newItem.Patient = await _provider.GetRequiredService<ISqlSugarRepository<PatientInfo>>().AsQueryable().FirstAsync(x => x.Id == item.PatientId, cancellationToken);
             newItem.PatientId = await _syncItemsClient.GetBusinessIdAsync(new() { TableName = TableNames.PatientInfo, TableId = item.PatientId }, cancellationToken);
             if (newItem.PatientId <= 0)
                 return;
