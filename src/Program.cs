@@ -52,7 +52,7 @@ MessageCenter.Configure(app.Services);
 using (var scope = app.Services.CreateScope())
 {
     scope.ServiceProvider.GetRequiredService<ISqlSugarClient>().CodeFirst
-        .InitTables(typeof(Program).Assembly.GetTypes().Where(t => t.IsDefined(typeof(SugarTable), false)).ToArray());
+        .InitTables(assemblies.SelectMany(a => a.GetTypes()).Where(t => t.IsDefined(typeof(SugarTable), false)).ToArray());
 }
 
 app.MapControllers();

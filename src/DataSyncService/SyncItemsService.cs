@@ -179,6 +179,12 @@ namespace Rendanix.DataSync.Service
                     }
                     syncResult = (result.result) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
                 }
+                if (syncResult.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.Data.OutId))
+                {
+                    _cacheService.Set(string.Format(DataMD5_CacheKeyFormat, request.Data.TableName, request.Data.ProviderName, request.Data.OutId), request.Data.DataMD5);
+                    _cacheService.Set(string.Format(OriginMD5_CacheKeyFormat, request.Data.TableName, request.Data.ProviderName, request.Data.OutId), request.Data.OriginMd5);
+                    _cacheService.Set(string.Format(Id_CacheKeyFormat, request.Data.TableName, request.Data.ProviderName, request.Data.OutId), request.Data.TableId);
+                }
             }
             if (syncResult == null || syncResult.SyncStatus != SyncStatus.Success || string.IsNullOrWhiteSpace(request.ResultEventId))
             {
@@ -207,7 +213,16 @@ namespace Rendanix.DataSync.Service
             {
                 throw Oops.Oh(ErrorCode.Other_Data_NotExist);
             }
-            return await _repository.DeleteAsync(x => x.Id == request.Id, cancellationToken);
+            var item = await _repository.GetFirstAsync(x => x.Id == request.Id, cancellationToken);
+            var result = await _repository.DeleteAsync(x => x.Id == request.Id, cancellationToken);
+            if (result)
+            {
+                _cacheService.Remove(string.Format(DataMD5_CacheKeyFormat, item.TableName, item.ProviderName, item.OutId));
+                _cacheService.Remove(string.Format(OriginMD5_CacheKeyFormat, item.TableName, item.ProviderName, item.OutId));
+                _cacheService.Remove(string.Format(Id_CacheKeyFormat, item.TableName, item.ProviderName, item.OutId));
+                _cacheService.Remove(string.Format(BusinessId_CacheKeyFormat, item.TableName, item.TableId));
+            }
+            return result;
         }
 
         /// <summary>

@@ -22,6 +22,11 @@ public interface ICacheService
     /// 写入缓存，指定有效期
     /// </summary>
     void Set<T>(string key, T value, TimeSpan expiration);
+
+    /// <summary>
+    /// 移除缓存
+    /// </summary>
+    void Remove(string key);
 }
 
 /// <summary>
@@ -47,4 +52,7 @@ public class MemoryCacheService : ICacheService, ISingleton
 
     /// <inheritdoc/>
     public void Set<T>(string key, T value, TimeSpan expiration) => _memoryCache.Set(key, value, expiration);
+
+    /// <inheritdoc/>
+    public void Remove(string key) => _memoryCache.Remove(key);
 }

@@ -9,16 +9,18 @@ using Microsoft.EntityFrameworkCore.Metadata;
 namespace SqlSugar;
 
 /// <summary>
-/// EF Core 上下文：模型取自本程序集中全部 [SugarTable] 实体
+/// EF Core 上下文：模型取自本程序集与适配器插件中全部 [SugarTable] 实体
 /// </summary>
 internal sealed class SugarDbContext : DbContext
 {
     private static readonly ConcurrentDictionary<string, DbContextOptions<SugarDbContext>> _options = new();
 
     /// <summary>
-    /// 全部实体类型（本替身所在程序集中标注 [SugarTable] 的类）
+    /// 全部实体类型（本替身所在程序集及引用它的已加载程序集（适配器插件）中标注 [SugarTable] 的类，首次建模时读取）
     /// </summary>
-    internal static readonly Type[] EntityTypes = typeof(SugarTable).Assembly.GetTypes()
+    internal static readonly Type[] EntityTypes = AppDomain.CurrentDomain.GetAssemblies()
+        .Where(a => a == typeof(SugarTable).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(SugarTable).Assembly.GetName().Name))
+        .SelectMany(a => a.GetTypes())
         .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetCustomAttribute<SugarTable>() != null)
         .ToArray();
 

@@ -4,8 +4,10 @@ using Furion.DependencyInjection;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
+using Rendanix.DataAccess.SqlSugar;
 using Rendanix.DataSync.Filters;
 using Rendanix.DataSync.Service;
+using SqlSugar;
 using Xunit;
 
 namespace Rendanix.DataSync.Tests;
@@ -32,6 +34,15 @@ public class RecordingAdapter : IFetchChildrenAdapter, ITransient
 public class ReimbPersonnel
 {
     public string? IdCardNum { get; set; }
+}
+
+/// <summary>A table the plug-in declares: created at start and served by the repository.</summary>
+[SugarTable("PluginRecord")]
+public class PluginRecord
+{
+    [SugarColumn(IsPrimaryKey = true)]
+    public long Id { get; set; }
+    public string? Name { get; set; }
 }
 
 [Collection("host")]
@@ -218,6 +229,16 @@ public class FetchTaskTests(HostFixture host)
         var exception = JsonDocument.Parse(content!).RootElement.GetProperty("Headers").GetProperty("cap-exception").GetString();
         Assert.EndsWith("获取子任务失败", exception); // ErrorCode.fetch_children_failure
         Assert.True(RecordingAdapter.Calls.ContainsKey(-7403));
+    }
+
+    [Fact]
+    public async Task A_plugin_entity_gets_its_table_and_repository_at_start()
+    {
+        using var scope = host.Factory.Services.CreateScope();
+        var repository = scope.ServiceProvider.GetRequiredService<ISqlSugarRepository<PluginRecord>>();
+        var record = new PluginRecord { Name = "plug-in" };
+        Assert.True(await repository.InsertAsync(record));
+        Assert.Equal("plug-in", (await repository.GetFirstAsync(x => x.Id == record.Id)).Name);
     }
 
     [Fact]

@@ -55,6 +55,9 @@ public class PlatformTests(HostFixture host)
         var item = (await host.Client.GetJsonAsync($"{Platform}/GetList?TenantId={tenantId}")).EnumerateArray().Single();
         Assert.Equal(("Asm.P" + u, 2, "k1", "s1"), (Str(item, "assemblyName"), item.GetProperty("collectMethod").GetInt32(), Str(item, "appKey"), Str(item, "appSecret")));
         var id = item.GetProperty("id").GetInt64();
+        // a new provider under a taken name is refused before the tenant is bound to it
+        Assert.Equal("名称或提供程序名称已存在", Str(await host.Client.PostJsonAsync($"{Platform}/Set", set with { ProviderName = "Q" + u }, 400), "message"));
+        Assert.Single(await ListAsync($"{Binding}/GetList", "tenantId", tenantId));
 
         // a second Set with the binding's Id updates the binding and the platform
         Assert.True((await host.Client.PostJsonAsync($"{Platform}/Set", set with { Id = item.GetProperty("tenantPlatformId").GetInt64(), HostUrl = "http://b", AppKey = "k2" })).GetBoolean());
@@ -185,6 +188,9 @@ public class PlatformTests(HostFixture host)
         Assert.Equal(77, (await host.Client.GetJsonAsync($"{Items}/businessId?TableName=T3&TableId={tableId}")).GetInt64());
         var row = (await ListAsync($"{Items}/GetList", "outId", "o" + u)).Single();
         Assert.Equal((77L, "m2", "g1"), (row.GetProperty("businessId").GetInt64(), Str(row, "dataMD5"), Str(row, "originMd5")));
+        // CAP Sync updating the item refreshes its cached checksum
+        await SyncAsync("SyncItems", new { Id = row.GetProperty("id").GetInt64(), TableName = "T3", TableId = tableId, ProviderName = "P3", OutId = "o" + u, DataMD5 = "m5" });
+        Assert.Equal("m5", await host.Client.GetStringAsync($"{Items}/md5?{query}"));
 
         // another row may not take the same table, provider and out id
         await host.Client.PostJsonAsync($"{Items}/Set", set with { TableId = tableId + 1, OutId = "p" + u });
@@ -192,12 +198,14 @@ public class PlatformTests(HostFixture host)
         var error = await host.Client.PostJsonAsync($"{Items}/Set", set with { Id = id2, TableId = tableId + 1 }, 400);
         Assert.Equal("数据已存在", Str(error, "message"));
 
-        // CAP Sync adds without touching the cache: the first md5 read comes from the table, later ones from the cache
+        // CAP Sync adds; Delete drops the cached checksum and id
         var synced = (await SyncAsync("SyncItems", new { TableName = "T3", TableId = tableId + 2, ProviderName = "P3", OutId = "q" + u, DataMD5 = "m3" })).GetProperty("BusinessId").GetInt64();
         Assert.Equal("m3", await host.Client.GetStringAsync($"{Items}/md5?TableName=T3&ProviderName=P3&OutId=q{u}"));
+        Assert.Equal(tableId + 2, (await host.Client.GetJsonAsync($"{Items}/Id?TableName=T3&ProviderName=P3&OutId=q{u}")).GetInt64());
         Assert.True((await host.Client.DeleteJsonAsync($"{Items}/Delete?Id={synced}")).GetBoolean());
         await host.Client.GetJsonAsync($"{Items}/Get?Id={synced}", 204);
-        Assert.Equal("m3", await host.Client.GetStringAsync($"{Items}/md5?TableName=T3&ProviderName=P3&OutId=q{u}"));
+        Assert.Equal("", await host.Client.GetStringAsync($"{Items}/md5?TableName=T3&ProviderName=P3&OutId=q{u}"));
+        Assert.Equal(0, (await host.Client.GetJsonAsync($"{Items}/Id?TableName=T3&ProviderName=P3&OutId=q{u}")).GetInt64());
 
         // CAP Set, SetBusinessId, Delete
         await host.PublishAsync("Rendanix.DataSync.SyncItems:Set", set with { TableId = tableId + 3, OutId = "r" + u, DataMD5 = "m4" });

@@ -220,6 +220,7 @@ namespace Rendanix.DataSync.Service
             //生成平台Id
             if (platformId <= 0)
             {
+                if (await _repository.IsAnyAsync(x => x.Name == request.Name, cancellationToken)) throw Oops.Oh(ErrorCode.D6009);
                 platformId = YitIdHelper.NextId();
             }
 

@@ -64,7 +64,7 @@ namespace Rendanix.DataSync.DataEntity
         ///</summary>
         [Display(Name = "适配器 Id")]
         [DisplayName("适配器 Id")]
-        [SugarColumn(ColumnDescription = "适配器 Id", IsPrimaryKey = true)]
+        [SugarColumn(ColumnDescription = "适配器 Id")]
         public virtual long AdapterId { get; set; }
 
         ///<summary>
