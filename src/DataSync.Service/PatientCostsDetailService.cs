@@ -315,7 +315,7 @@ public class PatientCostsDetailService : IDynamicApiController, IPatientCostsDet
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人费用明细信息未完成的任务失败");
+            throw Oops.Oh("同步病人费用明细信息未完成的任务失败");
         }
         return result;
     }

@@ -80,7 +80,6 @@ public class PatientCheckoutDetail : IDataEntity, Rendanix.Model.IEntity, Furion
     /// </summary>
     [Display(Name = "高低标识"), DisplayName("高低标识")]
     [SugarColumn(ColumnDescription = "高低标识（H：偏高；L：偏低）", Length = 8, DefaultValue = "")]
-    [MaxLength(8)]
     public virtual HighLowFlag HighLowFlag { get; set; } = HighLowFlag.EMPTY;
 
     /// <summary>
@@ -95,7 +94,7 @@ public class PatientCheckoutDetail : IDataEntity, Rendanix.Model.IEntity, Furion
     /// </summary>
     [Display(Name = "检索码"), DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", Length = 32, DefaultValue = "")]
-    [MaxLength(16)]
+    [MaxLength(32)]
     public virtual string RetrievalCode { get; set; }
 
     /// <summary>

@@ -77,7 +77,7 @@ public class PatientChildbirth : IDataEntity, Rendanix.Model.IEntity, Furion.Dat
     /// </summary>
     [Display(Name = "检索码"), DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", Length = 32, DefaultValue = "")]
-    [MaxLength(16)]
+    [MaxLength(32)]
     public virtual string RetrievalCode { get; set; }
 
     /// <summary>

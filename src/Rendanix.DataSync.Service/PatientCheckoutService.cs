@@ -323,7 +323,7 @@ public class PatientCheckoutService : IPatientCheckoutService, IDynamicApiContro
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人检验信息未完成的任务失败");
+            throw Oops.Oh("同步病人检验信息未完成的任务失败");
         }
         return result;
     }

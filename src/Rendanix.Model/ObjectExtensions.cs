@@ -25,7 +25,9 @@ public static class ObjectExtensions
                 return !string.IsNullOrWhiteSpace(s);
             case IEnumerable e:
                 return e.GetEnumerator().MoveNext();
-            case sbyte or byte or short or ushort or int or uint or long or ulong or float or double or decimal:
+            case float or double:
+                return Convert.ToDouble(value) != 0;
+            case sbyte or byte or short or ushort or int or uint or long or ulong or decimal:
                 return Convert.ToDecimal(value) != 0;
             default:
                 return true;

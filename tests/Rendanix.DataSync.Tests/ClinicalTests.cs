@@ -141,8 +141,7 @@ public class ClinicalTests(HostFixture host)
         Assert.True((await host.Client.PostJsonAsync($"{Api}/{entity}/SyncUnfinished", new { })).GetBoolean());
         Assert.Equal(3, (await PushesAsync(entity, id, 3)).Length);
 
-        // another provider's record with the same OutId is a record of its own (FrequencyTime is keyed by OutId alone)
-        if (entity == "FrequencyTime") return;
+        // another provider's record with the same OutId is a record of its own
         var other = await SetAsync(entity, Body($"other-{entity}", "a", DateTime.Now));
         Assert.NotEqual(id, other);
         Assert.Equal(provider, (await RowAsync(entity, id)).GetProperty("ProviderName").GetString());

@@ -69,9 +69,10 @@ public class CostTests(HostFixture host)
     public async Task Independent_cost_pushes_its_patients_business_id_setters_and_delete()
     {
         var patient = await SetAsync("PatientInfo", "ci-patient");
-        var id = await SyncJobsAsync("PatientCostsIndependent", HostFixture.Downstream, "ci-1", new { PatientId = patient, CostName = "挂号费" },
+        var id = await SyncJobsAsync("PatientCostsIndependent", HostFixture.Downstream, "ci-1", new { PatientId = patient, CostName = "挂号费", HospitalName = "市第一人民医院", UnitPrice = 12.34m },
             () => AnswerAsync("PatientInfo", patient),
-            data => Assert.Equal(BusinessId(patient), data.GetProperty("PatientId").GetInt64()));
+            data => Assert.Equal((BusinessId(patient), "市第一人民医院", 12.34m),
+                (data.GetProperty("PatientId").GetInt64(), data.GetProperty("HospitalName").GetString(), data.GetProperty("UnitPrice").GetDecimal())));
         await SettersAsync("PatientCostsIndependent", id, "参数错误", ("MedicareType", 1), ("PaymentMethod", 4), ("SyncStatus", 2));
         await DeletedAsync("PatientCostsIndependent", id, "数据不存在");
     }

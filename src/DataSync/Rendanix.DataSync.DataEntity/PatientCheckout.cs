@@ -259,7 +259,7 @@ public class PatientCheckout : IDataEntity, IName, IExternalEntity, ISyncEntity,
     [Display(Name = "检索码")]
     [DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-    [MaxLength(16)]
+    [MaxLength(32)]
     [Retrieval(nameof(Name))]
     public virtual string? RetrievalCode { get; set; }
 

@@ -262,7 +262,7 @@ namespace Rendanix.DataSync.DataEntity
         /// </summary>
         [Display(Name = "检索码"), DisplayName("检索码")]
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         [Retrieval(nameof(RealName))]
         public virtual string RetrievalCode { get; set; }
 

@@ -190,7 +190,7 @@ namespace Rendanix.DataSync.DataEntity
         /// </summary>
         [Display(Name = "检索码")]
         [DisplayName("检索码")]
-        [MaxLength(16)]
+        [MaxLength(32)]
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
         public virtual string RetrievalCode { get; set; }
 

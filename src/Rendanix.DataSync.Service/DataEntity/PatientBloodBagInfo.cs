@@ -82,7 +82,6 @@ namespace Rendanix.DataSync.DataEntity
         [Display(Name = "血液种类")]
         [System.ComponentModel.DisplayName("血液种类")]
         [SugarColumn(ColumnDescription = "血液种类", DefaultValue = "", Length = 64)]
-        [MaxLength(64)]
         public virtual BloodKind BloodKind { get; set; }
 
         /// <summary>
@@ -91,7 +90,6 @@ namespace Rendanix.DataSync.DataEntity
         [Display(Name = "血型")]
         [System.ComponentModel.DisplayName("血型")]
         [SugarColumn(ColumnDescription = "血型", DefaultValue = "", Length = 32)]
-        [MaxLength(32)]
         public virtual BloodType BloodType { get; set; }
 
         /// <summary>
@@ -99,7 +97,7 @@ namespace Rendanix.DataSync.DataEntity
         /// </summary>
         [Display(Name = "输血容量")]
         [System.ComponentModel.DisplayName("输血容量")]
-        [SugarColumn(ColumnDescription = "输血容量", DefaultValue = "0", Length = 18)]
+        [SugarColumn(ColumnDescription = "输血容量", DefaultValue = "0", Length = 18, DecimalDigits = 4)]
         public virtual decimal BloodVolume { get; set; }
 
         /// <summary>
@@ -117,7 +115,6 @@ namespace Rendanix.DataSync.DataEntity
         [Display(Name = "输血途径")]
         [System.ComponentModel.DisplayName("输血途径")]
         [SugarColumn(ColumnDescription = "输血途径（静脉；xx）", DefaultValue = "", Length = 32)]
-        [MaxLength(32)]
         public virtual BloodWay BloodWay { get; set; }
 
         /// <summary>
@@ -126,7 +123,7 @@ namespace Rendanix.DataSync.DataEntity
         [Display(Name = "检索码")]
         [System.ComponentModel.DisplayName("检索码")]
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         public virtual string RetrievalCode { get; set; }
 
         /// <summary>

@@ -224,7 +224,7 @@ public class PatientCostsDetail : IDataEntity, IPrivateEntity, IFakeDelete, IBas
     ///<summary>
     ///检索码
     ///</summary>
-    [MaxLength(16)]
+    [MaxLength(32)]
     [Display(Name = "检索码"), DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", DefaultValue = "" , Length = 32)]
     public virtual string RetrievalCode { get; set; }

@@ -135,7 +135,7 @@ namespace Rendanix.DataSync.Service
             bool result;
 
             if (request.Id == 0 && request.OutId.HasVal())
-                request.Id = await _repository.AsQueryable().Where(x => x.OutId == request.OutId).Select(x => x.Id).FirstAsync(cancellationToken);
+                request.Id = await _repository.AsQueryable().Where(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId).Select(x => x.Id).FirstAsync(cancellationToken);
 
             if (request.Id > 0 ?
                 await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken) :
@@ -263,7 +263,7 @@ namespace Rendanix.DataSync.Service
             }
             catch (Exception)
             {
-                Oops.Oh("同步医嘱频次执行时间节点信息未完成的任务失败");
+                throw Oops.Oh("同步医嘱频次执行时间节点信息未完成的任务失败");
             }
             return result;
         }
@@ -301,7 +301,7 @@ namespace Rendanix.DataSync.Service
                 throw Oops.Oh(ErrorCode.BadRequest);
             }
 
-            if (await _repository.IsAnyAsync(x => x.OutId == request.OutId, cancellationToken))
+            if (await _repository.IsAnyAsync(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId, cancellationToken))
             {
                 throw Oops.Oh(ErrorCode.Data39);
             }
@@ -332,7 +332,7 @@ namespace Rendanix.DataSync.Service
                 throw Oops.Oh(ErrorCode.BadRequest);
             }
 
-            if (await _repository.IsAnyAsync(x => x.OutId == request.OutId && x.Id != request.Id, cancellationToken))
+            if (await _repository.IsAnyAsync(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId && x.Id != request.Id, cancellationToken))
             {
                 throw Oops.Oh(ErrorCode.Data39);
             }

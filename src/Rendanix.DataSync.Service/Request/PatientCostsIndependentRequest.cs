@@ -25,7 +25,7 @@ public class SetPatientCostsIndependentRequest
     /// <summary>
     /// 医疗结构名称
     /// </summary>
-    public virtual long HospitalName { get; set; }
+    public virtual string HospitalName { get; set; } = default!;
 
     /// <summary>
     /// 医疗机构代码

@@ -214,7 +214,7 @@ public class BedInfoService : IBedInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步床位信息未完成的任务失败");
+            throw Oops.Oh("同步床位信息未完成的任务失败");
         }
 
         return result;

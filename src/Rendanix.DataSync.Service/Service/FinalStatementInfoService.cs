@@ -215,7 +215,7 @@ public class FinalStatementInfoService : IFinalStatementInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人费用结算单信息未完成的任务失败");
+            throw Oops.Oh("同步病人费用结算单信息未完成的任务失败");
         }
 
         return result;

@@ -214,7 +214,7 @@ public class FrequencyInfoService : IFrequencyInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步医嘱频次信息未完成的任务失败");
+            throw Oops.Oh("同步医嘱频次信息未完成的任务失败");
         }
 
         return result;

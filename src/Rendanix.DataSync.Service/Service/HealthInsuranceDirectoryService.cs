@@ -188,7 +188,7 @@ public class HealthInsuranceDirectoryService : IHealthInsuranceDirectoryService
         }
         catch (Exception)
         {
-            Oops.Oh("同步医保报销目录信息未完成的任务失败");
+            throw Oops.Oh("同步医保报销目录信息未完成的任务失败");
         }
 
         return result;

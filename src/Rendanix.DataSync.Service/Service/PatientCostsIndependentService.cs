@@ -240,7 +240,7 @@ public class PatientCostsIndependentService : IPatientCostsIndependentService
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人独立费用信息未完成的任务失败");
+            throw Oops.Oh("同步病人独立费用信息未完成的任务失败");
         }
 
         return result;

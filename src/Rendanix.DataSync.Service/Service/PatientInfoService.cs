@@ -240,7 +240,7 @@ public class PatientInfoService : IPatientInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人基础信息未完成的任务失败");
+            throw Oops.Oh("同步病人基础信息未完成的任务失败");
         }
 
         return result;

@@ -278,7 +278,7 @@ public class PatientOutServiceService : IPatientOutServiceService, IDynamicApiCo
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人门诊信息未完成的任务失败");
+            throw Oops.Oh("同步病人门诊信息未完成的任务失败");
         }
         return result;
     }

@@ -214,7 +214,7 @@ public class PatientSurgeryStageService : IPatientSurgeryStageService, ISyncServ
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人手术排台信息未完成的任务失败");
+            throw Oops.Oh("同步病人手术排台信息未完成的任务失败");
         }
 
         return result;

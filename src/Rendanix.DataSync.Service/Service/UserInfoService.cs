@@ -344,7 +344,7 @@ public class UserInfoService : IUserInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步操作员信息未完成的任务失败");
+            throw Oops.Oh("同步操作员信息未完成的任务失败");
         }
 
         return result;

@@ -251,7 +251,7 @@ public class DoctorAdviceService : IDoctorAdviceService
         }
         catch
         {
-            Oops.Oh("同步病人医嘱信息未完成的任务失败");
+            throw Oops.Oh("同步病人医嘱信息未完成的任务失败");
         }
 
         return result;

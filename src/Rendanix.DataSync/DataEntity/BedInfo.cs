@@ -84,7 +84,7 @@ public class BedInfo: IDataEntity, IEntity<MasterDbContextLocator>, IExternalEnt
     /// </summary>
     [Display(Name = "检索码"), DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-    [MaxLength(16)]
+    [MaxLength(32)]
     public virtual string? RetrievalCode { get; set; }
 
     /// <summary>

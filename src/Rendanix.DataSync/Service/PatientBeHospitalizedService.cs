@@ -394,7 +394,7 @@ public class PatientBeHospitalizedService : IDynamicApiController, IPatientBeHos
 		}
 		catch (Exception)
 		{
-			Oops.Oh("同步病人住院信息未完成的任务失败");
+			throw Oops.Oh("同步病人住院信息未完成的任务失败");
 		}
 		return result;
 	}

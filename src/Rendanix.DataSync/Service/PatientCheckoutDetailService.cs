@@ -290,7 +290,7 @@ public class PatientCheckoutDetailService : IDynamicApiController, IPatientCheck
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人检验明细信息未完成的任务失败");
+            throw Oops.Oh("同步病人检验明细信息未完成的任务失败");
         }
 
         return result;

@@ -264,7 +264,7 @@ namespace Rendanix.DataSync.Service
             }
             catch (Exception)
             {
-                Oops.Oh("同步病人手术记录信息未完成的任务失败");
+                throw Oops.Oh("同步病人手术记录信息未完成的任务失败");
             }
             return result;
         }

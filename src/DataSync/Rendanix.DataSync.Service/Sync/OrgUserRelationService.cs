@@ -240,7 +240,7 @@ namespace Rendanix.DataSync.Service
 			}
 			catch (Exception)
 			{
-				Oops.Oh("同步机构与操作员关系信息未完成的任务失败");
+				throw Oops.Oh("同步机构与操作员关系信息未完成的任务失败");
 			}
 			return result;
 		}

@@ -59,10 +59,11 @@ namespace Rendanix.DataSync.DataEntity
         /// <summary>
         /// 医疗结构名称
         /// </summary>
-        [SugarColumn(ColumnDescription = "医疗结构名称", DefaultValue = "0")]
+        [SugarColumn(ColumnDescription = "医疗结构名称", DefaultValue = "", Length = 256)]
+        [MaxLength(256)]
         [Display(Name = "医疗结构名称")]
         [DisplayName("医疗结构名称")]
-        public virtual long HospitalName { get; set; }
+        public virtual string HospitalName { get; set; } = default!;
 
         /// <summary>
         /// 医疗机构代码
@@ -130,7 +131,7 @@ namespace Rendanix.DataSync.DataEntity
         /// <summary>
         /// 单价
         /// </summary>
-        [SugarColumn(ColumnDescription = "单价", DefaultValue = "0", Length = 18)]
+        [SugarColumn(ColumnDescription = "单价", DefaultValue = "0", Length = 18, DecimalDigits = 4)]
         [Display(Name = "单价")]
         [DisplayName("单价")]
         public virtual decimal UnitPrice { get; set; }
@@ -222,7 +223,7 @@ namespace Rendanix.DataSync.DataEntity
         /// 检索码
         /// </summary>
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         [Display(Name = "检索码")]
         [DisplayName("检索码")]
         public virtual string RetrievalCode { get; set; } = default!;

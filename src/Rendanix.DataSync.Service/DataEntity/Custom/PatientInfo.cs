@@ -92,7 +92,7 @@ namespace Rendanix.DataSync.DataEntity
         /// 检索码
         /// </summary>
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         [Retrieval(nameof(PatientName))]
         [Display(Name = "检索码")]
         [DisplayName("检索码")]

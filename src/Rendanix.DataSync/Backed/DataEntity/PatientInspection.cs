@@ -389,7 +389,7 @@ namespace Rendanix.DataSync.DataEntity
         [System.ComponentModel.DataAnnotations.Display(Name = "检索码")]
         [System.ComponentModel.DisplayName("检索码")]
         [SugarColumn(ColumnDescription = "检索码", DefaultValue = "", Length = 32)]
-        [System.ComponentModel.DataAnnotations.MaxLength(16)]
+        [System.ComponentModel.DataAnnotations.MaxLength(32)]
         [Rendanix.Model.RetrievalAttribute("Name")]
         public virtual string RetrievalCode { get; set; }
         /// <summary>

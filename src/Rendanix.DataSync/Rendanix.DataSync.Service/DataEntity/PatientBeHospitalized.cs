@@ -321,7 +321,7 @@ public class PatientBeHospitalized : IDataEntity, IExternalEntity, ISyncEntity
     /// </summary>
     [Display(Name = "检索码"), DisplayName("检索码")]
     [SugarColumn(ColumnDescription = "检索码", Length = 32, DefaultValue = "")]
-    [System.ComponentModel.DataAnnotations.MaxLength(16)]
+    [System.ComponentModel.DataAnnotations.MaxLength(32)]
     public virtual string RetrievalCode { get; set; }
 
     /// <summary>

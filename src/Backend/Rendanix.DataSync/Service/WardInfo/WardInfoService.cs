@@ -228,7 +228,7 @@ public class WardInfoService : IWardInfoService
         }
         catch (Exception)
         {
-            Oops.Oh("同步病房信息未完成的任务失败");
+            throw Oops.Oh("同步病房信息未完成的任务失败");
         }
 
         return result;

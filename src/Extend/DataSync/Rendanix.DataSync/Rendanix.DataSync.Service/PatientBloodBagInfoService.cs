@@ -365,7 +365,7 @@ public class PatientBloodBagInfoService : IPatientBloodBagInfoService
         }
         catch (Exception e)
         {
-            Oops.Oh("同步病人血袋排台信息未完成的任务失败");
+            throw Oops.Oh("同步病人血袋排台信息未完成的任务失败");
         }
 
         return result;

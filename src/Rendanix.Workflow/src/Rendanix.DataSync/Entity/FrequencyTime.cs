@@ -17,7 +17,7 @@ namespace Rendanix.DataSync.DataEntity
     [DisplayName("医嘱频次执行时间节点信息数据模型实体类")]
     [Table( "FrequencyTime" )]
     [SysTable]
-    [SugarIndex("index_{table}_out", nameof(OutId), OrderByType.Asc, true)]
+    [SugarIndex("index_{table}_out", nameof(ProviderName), OrderByType.Asc, nameof(OutId), OrderByType.Asc, true)]
     [SugarIndex("index_{table}_syncStatus", nameof(SyncStatus), OrderByType.Asc, nameof(BusinessId), OrderByType.Asc,nameof(LatestTime), OrderByType.Asc, false)]
     [SugarTable( "FrequencyTime","医嘱频次执行时间节点信息表（数据来源：外部同步）表")]
     public class FrequencyTime: IDataEntity, IExternalEntity, ISyncEntity, IRetrieval, IRemark, IOrgId, ITenantId 
@@ -89,7 +89,7 @@ namespace Rendanix.DataSync.DataEntity
         [DisplayName("检索码")]
         [Display(Name = "检索码")]
         [SugarColumn(ColumnDescription = "检索码",DefaultValue = "",Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         public virtual string RetrievalCode { get; set; }
         /// <summary>
         /// 备注

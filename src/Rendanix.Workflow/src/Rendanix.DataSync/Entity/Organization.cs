@@ -76,7 +76,7 @@ namespace Rendanix.DataSync.DataEntity
         [DisplayName("检索码")]
         [Display(Name = "检索码")]
         [SugarColumn(ColumnDescription = "检索码",DefaultValue = "",Length = 32)]
-        [MaxLength(16)]
+        [MaxLength(32)]
         [Retrieval(nameof(Name))]
         public virtual string RetrievalCode { get; set; }
         /// <summary>

@@ -299,7 +299,7 @@ namespace Rendanix.DataSync.Service
             }
             catch(Exception)
             {
-                Oops.Oh("同步病人检查信息未完成的任务失败");
+                throw Oops.Oh("同步病人检查信息未完成的任务失败");
             }
             return result;
         }

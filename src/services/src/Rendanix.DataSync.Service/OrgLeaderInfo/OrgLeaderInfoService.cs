@@ -275,7 +275,7 @@ namespace Rendanix.DataSync.Service
             }
             catch (Exception)
             {
-                Oops.Oh("同步机构负责人信息未完成的任务失败");
+                throw Oops.Oh("同步机构负责人信息未完成的任务失败");
             }
             return result;
         }

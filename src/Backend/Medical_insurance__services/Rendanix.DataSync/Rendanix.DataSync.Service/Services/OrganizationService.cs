@@ -242,7 +242,7 @@ namespace Rendanix.DataSync.Service
             }
             catch (Exception)
             {
-                Oops.Oh("同步医院机构信息未完成的任务失败");
+                throw Oops.Oh("同步医院机构信息未完成的任务失败");
             }
             return result;
         }

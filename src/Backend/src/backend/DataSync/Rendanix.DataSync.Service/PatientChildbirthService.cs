@@ -293,7 +293,7 @@ public class PatientChildbirthService : IPatientChildbirthService
         }
         catch (Exception)
         {
-            Oops.Oh("同步病人分娩信息未完成的任务失败");
+            throw Oops.Oh("同步病人分娩信息未完成的任务失败");
         }
         return result;
     }

@@ -241,7 +241,7 @@ namespace Rendanix.DataSync.Service
             catch (Exception)
             {
 
-                Oops.Oh($"同步病人转科信息未完成的任务失败");
+                throw Oops.Oh($"同步病人转科信息未完成的任务失败");
 
             }
 
