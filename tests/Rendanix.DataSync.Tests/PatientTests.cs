@@ -168,7 +168,7 @@ public class PatientTests(HostFixture host)
         return await ReadAsync(entity, id);
     }
 
-    /// <summary>Organisation, bed and staff member from the earlier issue's services, answered by the downstream.</summary>
+    /// <summary>Organisation, bed and staff member from their own services, answered by the downstream.</summary>
     private async Task<(long Org, long Bed, long Staff)> CommonAsync(string tag)
         => (await AnswerAsync("Organization", await SetAsync("Organization", tag + "-org")),
             await AnswerAsync("BedInfo", await SetAsync("BedInfo", tag + "-bed")),

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Rendanix.DataSync.Tests;
 
-/// <summary>Platforms, tenant-platform bindings, adapters and sync items (issue 3).</summary>
+/// <summary>Platforms, tenant-platform bindings, adapters and sync items.</summary>
 [Collection("host")]
 public class PlatformTests(HostFixture host)
 {
