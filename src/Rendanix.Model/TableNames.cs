@@ -49,11 +49,6 @@ public sealed class TableNames
     public static readonly TableNames UserInfo = new(nameof(UserInfo));
 
     /// <summary>
-    /// 由表名字符串转换
-    /// </summary>
-    public static explicit operator TableNames(string name) => new(name);
-
-    /// <summary>
     /// 转换为表名字符串
     /// </summary>
     public static implicit operator string(TableNames? tableName) => tableName?._name!;

@@ -298,13 +298,13 @@ public class BedInfoService : IBedInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(BedInfo),
+            TableName = nameof(BedInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(BedInfo),
+            TableName = nameof(BedInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

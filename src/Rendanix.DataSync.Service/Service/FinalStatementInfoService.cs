@@ -299,13 +299,13 @@ public class FinalStatementInfoService : IFinalStatementInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(FinalStatementInfo),
+            TableName = nameof(FinalStatementInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(FinalStatementInfo),
+            TableName = nameof(FinalStatementInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

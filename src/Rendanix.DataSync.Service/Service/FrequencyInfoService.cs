@@ -298,13 +298,13 @@ public class FrequencyInfoService : IFrequencyInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(FrequencyInfo),
+            TableName = nameof(FrequencyInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(FrequencyInfo),
+            TableName = nameof(FrequencyInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

@@ -272,13 +272,13 @@ public class HealthInsuranceDirectoryService : IHealthInsuranceDirectoryService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(HealthInsuranceDirectory),
+            TableName = nameof(HealthInsuranceDirectory),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(HealthInsuranceDirectory),
+            TableName = nameof(HealthInsuranceDirectory),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

@@ -423,14 +423,14 @@ public class PatientCostsDetailService : IDynamicApiController, IPatientCostsDet
         var newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new GetOutRequest()
         {
-            TableName = (TableNames)nameof(PatientCostsDetail),
+            TableName = nameof(PatientCostsDetail),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
 
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new GetOutRequest()
         {
-            TableName = (TableNames)nameof(PatientCostsDetail),
+            TableName = nameof(PatientCostsDetail),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

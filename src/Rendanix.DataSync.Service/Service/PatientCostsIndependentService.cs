@@ -324,13 +324,13 @@ public class PatientCostsIndependentService : IPatientCostsIndependentService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(PatientCostsIndependent),
+            TableName = nameof(PatientCostsIndependent),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(PatientCostsIndependent),
+            TableName = nameof(PatientCostsIndependent),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

@@ -324,13 +324,13 @@ public class PatientInfoService : IPatientInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(PatientInfo),
+            TableName = nameof(PatientInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(PatientInfo),
+            TableName = nameof(PatientInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

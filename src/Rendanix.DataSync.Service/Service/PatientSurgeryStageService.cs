@@ -298,13 +298,13 @@ public class PatientSurgeryStageService : IPatientSurgeryStageService, ISyncServ
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(PatientSurgeryStage),
+            TableName = nameof(PatientSurgeryStage),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(PatientSurgeryStage),
+            TableName = nameof(PatientSurgeryStage),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

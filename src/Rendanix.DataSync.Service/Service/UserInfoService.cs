@@ -428,13 +428,13 @@ public class UserInfoService : IUserInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(UserInfo),
+            TableName = nameof(UserInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(UserInfo),
+            TableName = nameof(UserInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);

@@ -312,13 +312,13 @@ public class WardInfoService : IWardInfoService
         string newMD5 = item.ToMD5();
         var oldMD5 = await _syncItemsClient.GetMD5Async(new()
         {
-            TableName = (TableNames)nameof(WardInfo),
+            TableName = nameof(WardInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
         var originMd5 = await _syncItemsClient.GetOriginMd5Async(new()
         {
-            TableName = (TableNames)nameof(WardInfo),
+            TableName = nameof(WardInfo),
             ProviderName = item.ProviderName,
             OutId = item.OutId,
         }, cancellationToken);
