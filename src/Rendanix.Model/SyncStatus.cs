@@ -38,12 +38,6 @@ public enum SyncStatus
     /// 同步成功
     /// </summary>
     [Description("同步成功")]
-    Syncing = Success,
-
-    /// <summary>
-    /// 同步成功
-    /// </summary>
-    [Description("同步成功")]
     Completed = Success,
 
     /// <summary>

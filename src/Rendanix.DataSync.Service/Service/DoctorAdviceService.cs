@@ -90,8 +90,7 @@ public class DoctorAdviceService : IDoctorAdviceService
     {
         if (request == null) throw Oops.Oh(ErrorCode.D1000);
         var query = _repository.AsQueryable().Where(x => x.Id == request.Id);
-        var entity = query.Select<DoctorAdviceResponse>().FirstAsync(cancellationToken);
-        return entity;
+        return query.Select<DoctorAdviceResponse>().FirstAsync(cancellationToken);
     }
 
     /// <summary>
@@ -231,7 +230,7 @@ public class DoctorAdviceService : IDoctorAdviceService
         try
         {
             var query = _repository.AsQueryable()
-                .Where(u => u.SyncStatus != SyncStatus.Syncing)
+                .Where(u => u.SyncStatus != SyncStatus.Success)
                 .WhereIF(dateTime.HasValue, u => u.LatestTime <= dateTime)
                 .OrderBy(u => u.LatestTime);
 
