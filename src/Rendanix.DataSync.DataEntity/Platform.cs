@@ -90,7 +90,7 @@ namespace Rendanix.DataSync.DataEntity
         [Display(Name = "采集方式")]
         [DisplayName("采集方式")]
         [SugarColumn(ColumnDescription = "采集方式", DefaultValue = "0")]
-        public virtual CollectMethod CollectMethod { get; set; } = (CollectMethod)2;
+        public virtual CollectMethod CollectMethod { get; set; } = CollectMethod.AutomaticApplyON;
 
         ///<summary>
         ///创建时间

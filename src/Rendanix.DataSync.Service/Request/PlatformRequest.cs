@@ -61,7 +61,7 @@ public class SetPlatformRequest
     /// <summary>
     /// 采集方式
     /// </summary>
-    public virtual CollectMethod CollectMethod { get; set; } = (CollectMethod)2;
+    public virtual CollectMethod CollectMethod { get; set; } = CollectMethod.AutomaticApplyON;
 }
 
 /// <summary>

@@ -5,7 +5,7 @@ namespace Rendanix.Model;
 /// <summary>
 /// 采集方式
 /// </summary>
-/// <remarks>Platform.CollectMethod 默认 (CollectMethod)2，Adapters.CollectMethod 默认 AutomaticApplyON</remarks>
+/// <remarks>Platform.CollectMethod 与 Adapters.CollectMethod 默认 AutomaticApplyON</remarks>
 [Description("采集方式")]
 public enum CollectMethod
 {
