@@ -92,7 +92,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientBloodBagInfo:SetSyncResult", Group = "PatientBloodBagInfo")]
         public virtual Task SetSyncResultAsync(SyncResultRequest request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SetSyncResultAsync(request, cancellationToken));
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientBloodBagInfo:SyncUnfinished", Group = "PatientBloodBagInfo")]
         public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SyncUnfinishedAsync(request, cancellationToken));
         }
 
 

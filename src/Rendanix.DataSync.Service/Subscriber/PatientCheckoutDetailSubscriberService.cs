@@ -70,7 +70,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientCheckoutDetail:SetSyncResult", Group = "PatientCheckoutDetail")]
         public virtual Task SetSyncResultAsync(SyncResultRequest request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SetSyncResultAsync(request, cancellationToken));
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientCheckoutDetail:SyncUnfinished", Group = "PatientCheckoutDetail")]
         public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SyncUnfinishedAsync(request, cancellationToken));
         }
 
 

@@ -59,7 +59,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientChildbirth:SetSyncResult", Group = "PatientChildbirth")]
         public virtual Task SetSyncResultAsync(SyncResultRequest request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SetSyncResultAsync(request, cancellationToken));
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientChildbirth:SyncUnfinished", Group = "PatientChildbirth")]
         public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SyncUnfinishedAsync(request, cancellationToken));
         }
 
 

@@ -81,7 +81,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientCostsDetail:SetSyncResult", Group = "PatientCostsDetail")]
         public virtual Task SetSyncResultAsync(SyncResultRequest request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SetSyncResultAsync(request, cancellationToken));
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Rendanix.DataSync.Service
         [DotNetCore.CAP.CapSubscribe("Rendanix.DataSync.PatientCostsDetail:SyncUnfinished", Group = "PatientCostsDetail")]
         public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync(service => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+            return ExecuteAsync(service => service.SyncUnfinishedAsync(request, cancellationToken));
         }
 
 

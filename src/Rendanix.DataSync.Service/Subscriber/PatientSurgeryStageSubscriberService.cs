@@ -89,7 +89,7 @@ namespace Rendanix.DataSync.Service
         [Produces(typeof(Model.Request.SyncResultRequest))]
         public virtual Task SetSyncResultAsync(Model.Request.SyncResultRequest request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync((service) => ((ISyncService)service).SetSyncResultAsync(request, cancellationToken));
+            return ExecuteAsync((service) => service.SetSyncResultAsync(request, cancellationToken));
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Rendanix.DataSync.Service
         [Produces(typeof(DateTime?))]
         public virtual Task SyncUnfinishedAsync(DateTime? request, CancellationToken cancellationToken = default)
         {
-            return ExecuteAsync((service) => ((ISyncService)service).SyncUnfinishedAsync(request, cancellationToken));
+            return ExecuteAsync((service) => service.SyncUnfinishedAsync(request, cancellationToken));
         }
 
         #endregion 写
