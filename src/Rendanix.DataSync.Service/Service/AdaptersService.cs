@@ -132,18 +132,18 @@ namespace Rendanix.DataSync.Service
 				request.Id = id;
 			}
 
-			var flag = false;
+			var result = false;
 			var isExistsId = request.Id > 0 && await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
 			if (isExistsId)
 			{
-				flag = await UpdateAsync(request, cancellationToken);
+				result = await UpdateAsync(request, cancellationToken);
 			}
 			else
 			{
-				flag = (await AddAsync(request, cancellationToken)).result;
+				result = (await AddAsync(request, cancellationToken)).result;
 			}
 
-			return flag;
+			return result;
 		}
 
 		#endregion 公共

@@ -336,12 +336,12 @@ public class FetchTaskService : IDynamicApiController, IFetchTaskService
 
         if (isExists) throw Oops.Oh(ErrorCode.Database);
 
-        var edb = request.Adapt<FetchTask>();
+        var item = request.Adapt<FetchTask>();
         var result = false;
 
-        if (edb.HasVal())
+        if (item.HasVal())
         {
-            var update = _repository.AsUpdateable(edb)
+            var update = _repository.AsUpdateable(item)
                 .IgnoreColumns(true);
 
             result = await update.ExecuteCommandAsync(cancellationToken) > 0;

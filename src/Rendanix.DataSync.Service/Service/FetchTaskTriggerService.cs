@@ -148,12 +148,12 @@ namespace Rendanix.DataSync.Service
             var fetchTaskTrigger = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
             if (fetchTaskTrigger.HasVal())
             {
-                var r = await _repository.AsUpdateable(fetchTaskTrigger).ReSetValue(x =>
+                var count = await _repository.AsUpdateable(fetchTaskTrigger).ReSetValue(x =>
                 {
                     x.CronStringFormat = request.CronStringFormat;
                 }).IgnoreColumns(true).ExecuteCommandAsync(cancellationToken);
 
-                result = r > 0;
+                result = count > 0;
             }
 
             return result;

@@ -137,9 +137,8 @@ namespace Rendanix.DataSync.Service
             if (request.Id == 0 && request.OutId.HasVal())
                 request.Id = await _repository.AsQueryable().Where(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId).Select(x => x.Id).FirstAsync(cancellationToken);
 
-            if (request.Id > 0 ?
-                await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken) :
-                false)
+            if (request.Id > 0 &&
+                await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken))
             {
                 result = await UpdateAsync(request, cancellationToken);
             }
@@ -220,13 +219,12 @@ namespace Rendanix.DataSync.Service
 
                 if (result)
                 {
-                    bool syncItemResult = await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
+                    result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
                     {
                         TableName = TableNames.FrequencyTime,
                         TableId = request.Id,
                         BusinessId = request.BusinessId
                     }, cancellationToken);
-                    result = result && syncItemResult;
                 }
             }
             return result;

@@ -120,7 +120,7 @@ namespace Rendanix.DataSync.Service
                 throw Oops.Oh(ErrorCode.D1702);
             }
             var result = false;
-            var isExist = request.Id > 0 ? await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken) : false;
+            var isExist = request.Id > 0 && await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
             if (isExist)
             {
                 result = await UpdateAsync(request, cancellationToken);
@@ -153,14 +153,14 @@ namespace Rendanix.DataSync.Service
             var item = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
             if (item.HasVal())
             {
-                var num = await _repository.AsUpdateable(item)
+                var count = await _repository.AsUpdateable(item)
                     .ReSetValue(x =>
                     {
                         x.UserType = request.UserType;
                     })
                     .IgnoreColumns(ignoreAllNullColumns: true, ignoreAllDefaultValue: false, ignoreAllObjectColumns: false)
                     .ExecuteCommandAsync(cancellationToken);
-                result = num > 0;
+                result = count > 0;
             }
             return result;
         }
@@ -186,14 +186,14 @@ namespace Rendanix.DataSync.Service
             var item = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
             if (item.HasVal())
             {
-                var num = await _repository.AsUpdateable(item)
+                var count = await _repository.AsUpdateable(item)
                     .ReSetValue(x =>
                     {
                         x.SyncStatus = request.SyncStatus;
                     })
                     .IgnoreColumns(ignoreAllNullColumns: true, ignoreAllDefaultValue: false, ignoreAllObjectColumns: false)
                     .ExecuteCommandAsync(cancellationToken);
-                result = num > 0;
+                result = count > 0;
             }
             return result;
         }
@@ -220,7 +220,7 @@ namespace Rendanix.DataSync.Service
             var item = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
             if (item.HasVal())
             {
-                var num = await _repository.AsUpdateable(item)
+                var count = await _repository.AsUpdateable(item)
                     .ReSetValue(x =>
                     {
                         x.SyncStatus = request.SyncStatus;
@@ -229,7 +229,7 @@ namespace Rendanix.DataSync.Service
                     })
                     .IgnoreColumns(ignoreAllNullColumns: true, ignoreAllDefaultValue: false, ignoreAllObjectColumns: false)
                     .ExecuteCommandAsync(cancellationToken);
-                result = num > 0;
+                result = count > 0;
                 if (result)
                 {
                     result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
@@ -298,8 +298,8 @@ namespace Rendanix.DataSync.Service
             {
                 throw Oops.Oh(ErrorCode.D1001);
             }
-            var num = await _repository.FakeDeleteAsync(entity, cancellationToken);
-            return num > 0;
+            var count = await _repository.FakeDeleteAsync(entity, cancellationToken);
+            return count > 0;
         }
 
         #region private
@@ -352,10 +352,10 @@ namespace Rendanix.DataSync.Service
             var result = false;
             if (item.HasVal())
             {
-                var num = await _repository.AsUpdateable(item)
+                var count = await _repository.AsUpdateable(item)
                     .IgnoreColumns(ignoreAllNullColumns: true, ignoreAllDefaultValue: false, ignoreAllObjectColumns: false)
                     .ExecuteCommandAsync(cancellationToken);
-                result = num > 0;
+                result = count > 0;
                 if (result)
                 {
                     await SetSyncItemAsync(item, cancellationToken);

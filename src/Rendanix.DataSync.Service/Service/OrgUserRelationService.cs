@@ -124,8 +124,8 @@ namespace Rendanix.DataSync.Service
 			}
 			else
 			{
-				var (flag, newId) = await AddAsync(request, cancellationToken);
-				result = flag;
+				var (success, newId) = await AddAsync(request, cancellationToken);
+				result = success;
 			}
 			return result;
 		}
@@ -265,8 +265,8 @@ namespace Rendanix.DataSync.Service
 				throw Oops.Oh(ErrorCode.D1006);
 			}
 
-			var r = await _repository.FakeDeleteAsync(item, cancellationToken);
-			return r > 0;
+			var count = await _repository.FakeDeleteAsync(item, cancellationToken);
+			return count > 0;
 		}
 
 		/// <summary>

@@ -280,14 +280,14 @@ namespace Rendanix.DataSync.Service
             if (exist) throw Oops.Oh(ErrorCode.exist);
 
             var item = request.Adapt<Organization>();
-            var flag = false;
+            var result = false;
             if (item.HasVal())
             {
                 if (await _repository.InsertAsync(item, cancellationToken)) //如果插入成功
                 {
-                    flag = item.Id > 0;
+                    result = item.Id > 0;
                 }
-                if (flag)//插入成功后
+                if (result)//插入成功后
                 {
                     //更新同步项信息
                     await SetSyncItemAsync(item, cancellationToken);
@@ -295,7 +295,7 @@ namespace Rendanix.DataSync.Service
                     await PushSyncAsync(item, cancellationToken);
                 }
             }
-            return (flag, flag ? item.Id : 0);
+            return (result, result ? item.Id : 0);
         }
 
         private async Task<bool> UpdateAsync(SetOrganizationRequest request, CancellationToken cancellationToken = default)
@@ -309,14 +309,14 @@ namespace Rendanix.DataSync.Service
             var item = request.Adapt<Organization>();
             if (!await IsChangeAsync(item, cancellationToken)) return true;
 
-            var flag = false;
+            var result = false;
             if (item.HasVal())
             {
                 var count = await _repository.AsUpdateable(item)
                     .IgnoreColumns(true)
                     .ExecuteCommandAsync(cancellationToken);
-                flag = count > 0;
-                if (flag)//更新成功后
+                result = count > 0;
+                if (result)//更新成功后
                 {
                     //更新同步项信息
                     await SetSyncItemAsync(item, cancellationToken);
@@ -324,7 +324,7 @@ namespace Rendanix.DataSync.Service
                     await PushSyncAsync(item, cancellationToken);
                 }
             }
-            return flag;
+            return result;
         }
 
         private async Task<bool> IsChangeAsync(Organization item, CancellationToken cancellationToken = default)

@@ -131,7 +131,7 @@ public class PatientBeHospitalizedService : IDynamicApiController, IPatientBeHos
 			throw Oops.Oh(ErrorCode.D1000);
 		}
 
-		bool isAdd = false;
+		bool result = false;
 		if (request.Id == 0 && request.ProviderName.HasVal() && request.OutId.HasVal())
 		{
 			request.Id = await _repository.AsQueryable().Where(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId).Select(x => x.Id).FirstAsync(cancellationToken);
@@ -146,13 +146,13 @@ public class PatientBeHospitalizedService : IDynamicApiController, IPatientBeHos
 
 		if (isUpdate)
 		{
-			isAdd = await UpdateAsync(request, cancellationToken);
+			result = await UpdateAsync(request, cancellationToken);
 		}
 		else
 		{
-			isAdd = (await AddAsync(request, cancellationToken)).Item1;
+			result = (await AddAsync(request, cancellationToken)).Item1;
 		}
-		return isAdd;
+		return result;
 	}
 
 	/// <summary>
@@ -346,13 +346,12 @@ public class PatientBeHospitalizedService : IDynamicApiController, IPatientBeHos
 			if (result)
 			{
 				// 设置业务Id
-				bool result1 = await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
+				result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
 				{
 					TableName = nameof(PatientBeHospitalized),
 					TableId = request.Id,
 					BusinessId = request.BusinessId
 				}, cancellationToken);
-				result = result && result1;
 			}
 		}
 		return result;

@@ -313,14 +313,12 @@ public class PatientBloodBagInfoService : IPatientBloodBagInfoService
             result = rows > 0;
             if (result)
             {
-                var result2 = result;
-                var result3 = await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest
+                result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest
                 {
                     TableName = nameof(PatientBloodBagInfo),
                     TableId = request.Id,
                     BusinessId = request.BusinessId
                 }, cancellationToken);
-                result = result2 & result3;
             }
         }
 

@@ -158,8 +158,8 @@ public class PatientCheckoutDetailService : IDynamicApiController, IPatientCheck
                 .Where(x => x.ProviderName == request.ProviderName && x.OutId == request.OutId)
                 .Select(x => x.Id)
                 .FirstAsync(cancellationToken);
-        var IsUpdate = request.Id > 0 && await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
-        if (IsUpdate)
+        var isUpdate = request.Id > 0 && await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
+        if (isUpdate)
         {
             result = await UpdateAsync(request, cancellationToken);
         }
@@ -330,8 +330,8 @@ public class PatientCheckoutDetailService : IDynamicApiController, IPatientCheck
         var result = false;
         if (item.HasVal())
         {
-            var qty = await _repository.InsertAsync(item, cancellationToken);
-            if (qty)
+            var inserted = await _repository.InsertAsync(item, cancellationToken);
+            if (inserted)
                 result = item.Id > 0;
             if (result)
             {

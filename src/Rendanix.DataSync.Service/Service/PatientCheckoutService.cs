@@ -342,12 +342,12 @@ public class PatientCheckoutService : IPatientCheckoutService, IDynamicApiContro
         {
             throw Oops.Oh(ErrorCode.D1000);
         }
-        var PatientCheckout = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
-        if (!PatientCheckout.HasVal())
+        var entity = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
+        if (!entity.HasVal())
         {
             throw Oops.Oh(ErrorCode.D1005);
         }
-        return await _repository.FakeDeleteAsync(PatientCheckout, cancellationToken) > 0;
+        return await _repository.FakeDeleteAsync(entity, cancellationToken) > 0;
     }
 
     private async Task<(bool, long)> AddAsync(SetPatientCheckoutRequest request, CancellationToken cancellationToken = default)

@@ -190,10 +190,10 @@ namespace Rendanix.DataSync.Service
             if (null == request) throw Oops.Oh(ErrorCode.SW0001);
             if (!Enum.IsDefined(typeof(ReportFileType), request.ReportFileType)) throw Oops.Oh(ErrorCode.SW0047);
             bool result = true;
-            var corp = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
-            if(corp.HasVal())
+            var entity = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
+            if(entity.HasVal())
             {
-                int count = await _repository.AsUpdateable(corp)
+                int count = await _repository.AsUpdateable(entity)
                     .ReSetValue(x =>
                     {
                         x.ReportFileType = request.ReportFileType;
@@ -216,10 +216,10 @@ namespace Rendanix.DataSync.Service
             if (null == request) throw Oops.Oh(ErrorCode.SW0001);
             if (!Enum.IsDefined(typeof(SyncStatus), request.SyncStatus)) throw Oops.Oh(ErrorCode.SW0047);
             bool result = true;
-            var corp = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
-            if (corp.HasVal())
+            var entity = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
+            if (entity.HasVal())
             {
-                int count = await _repository.AsUpdateable(corp)
+                int count = await _repository.AsUpdateable(entity)
                     .ReSetValue(x =>
                     {
                         x.SyncStatus = request.SyncStatus;
@@ -243,10 +243,10 @@ namespace Rendanix.DataSync.Service
             if (null == request) throw Oops.Oh(ErrorCode.SW0001);
             if (!Enum.IsDefined(typeof(SyncStatus), request.SyncStatus)) throw Oops.Oh(ErrorCode.SW0047);
             bool result = true;
-            var corp = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
-            if (corp.HasVal())
+            var entity = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
+            if (entity.HasVal())
             {
-                int count = await _repository.AsUpdateable(corp)
+                int count = await _repository.AsUpdateable(entity)
                     .ReSetValue(x =>
                     {
                         x.SyncStatus = request.SyncStatus;
@@ -257,13 +257,12 @@ namespace Rendanix.DataSync.Service
                 // 写入HIS基础数据的库同步项表的业务ID
                 if (result)
                 {
-                    var syncRes = await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest
+                    result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest
                     {
                         TableName = "PatientInspection",
                         TableId = request.Id,
                         BusinessId = request.BusinessId
                     }, cancellationToken);
-                    result = result && syncRes;
                 }
             }
             return result;
@@ -315,9 +314,9 @@ namespace Rendanix.DataSync.Service
         public virtual async Task<bool> DeleteAsync([FromQuery] KeyPatientInspectionRequest request, CancellationToken cancellationToken = default)
         {
             if (null == request) throw Oops.Oh(ErrorCode.SW0001);
-            var corp = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
-            if (!corp.HasVal()) throw Oops.Oh(ErrorCode.SW0005);
-            return await _repository.FakeDeleteAsync(corp, cancellationToken) > 0;
+            var entity = await _repository.AsQueryable().FirstAsync(x => x.Id == request.Id, cancellationToken);
+            if (!entity.HasVal()) throw Oops.Oh(ErrorCode.SW0005);
+            return await _repository.FakeDeleteAsync(entity, cancellationToken) > 0;
         }
 
         /// <summary>

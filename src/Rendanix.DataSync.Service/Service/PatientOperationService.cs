@@ -304,8 +304,8 @@ namespace Rendanix.DataSync.Service
             var result = false;
             if (item.HasVal())
             {
-                var rows = await _repository.InsertAsync(item, cancellationToken);
-                if (rows)
+                var inserted = await _repository.InsertAsync(item, cancellationToken);
+                if (inserted)
                     result = item.Id > 0;
 
                 if (result)

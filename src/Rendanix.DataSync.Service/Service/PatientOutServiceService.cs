@@ -229,13 +229,12 @@ public class PatientOutServiceService : IPatientOutServiceService, IDynamicApiCo
             result = count > 0;
             if (result)
             {
-                var updateResult = await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
+                result &= await _syncItemsClient.SetBusinessIdAsync(new SetBusinessIdRequest()
                 {
                     TableName = "PatientOutService",
                     TableId = request.Id,
                     BusinessId = request.BusinessId
                 }, cancellationToken);
-                result = result && updateResult;
             }
         }
         return result;

@@ -289,8 +289,8 @@ namespace Rendanix.DataSync.Service
 
             if (item.HasVal())
             {
-                bool ret = await _repository.InsertAsync(item, cancellationToken);
-                if (ret)
+                bool inserted = await _repository.InsertAsync(item, cancellationToken);
+                if (inserted)
                 {
                     result = item.Id > 0;
                 }
